@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Prime31
+{
+	/// <summary>
+	/// ストアイベントの受け取り（空）.
+	/// </summary>
+	public class StoreKitEventListener : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// フォント拡縮.
+/// </summary>
+public class fontanime : MonoBehaviour {
+	private RectTransform	mTransform;		// トランスフォーム
+	private bool			mUpDown;
+
+	// Use this for initialization
+	void Awake () {
+		mTransform = GetComponent<RectTransform> ();
+		mUpDown = true;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Vector3 Pos = mTransform.localScale;
+
+		// Scale changes by 0.01 per frame, and direction flips once x passes 1.2 or drops below
+		// 0.8. Z is kept as it was.
+		if (mUpDown) {
+			Pos.x += 0.01f;
+			Pos.y += 0.01f;
+
+			if (Pos.x > 1.2f) {
+				mUpDown = false;
+			}
+
+		} else {
+			Pos.x -= 0.01f;
+			Pos.y -= 0.01f;
+
+			if (Pos.x < 0.8f) {
+				mUpDown = true;
+			}
+		}
+
+		mTransform.localScale = new Vector3( Pos.x , Pos.y , Pos.z );
+	}
+}
