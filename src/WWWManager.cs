@@ -10,6 +10,12 @@ public class WWWManager : SingletonMonoBehaviour<WWWManager> {
 	public  float timeOut = 10;  // タイムアウト時間.
 	private	bool _isSucceed;
 
+	//サーバーへの報告の属性（言葉の属性と区別する。200は課金の報告）
+	public static class eAPIID
+	{
+		public const int UONOE_DATARIO = 201;
+	}
+
 	void Awake () { 
 		if( this != SingletonMonoBehaviour<WWWManager>.Instance ){
 			Destroy(this);

@@ -1,0 +1,66 @@
+// Stand-in for the MiniJSON decoder: Json.Deserialize hands the work to System.Text.Json and
+// gives back plain objects in MiniJSON's shape: Dictionary<string, object>, List<object>, string,
+// long (integers) or double, bool, or null. Text that is not valid JSON gives null.
+using System.Collections.Generic;
+using System.Text.Json;
+
+namespace MiniJSON
+{
+	public static class Json
+	{
+		public static object Deserialize( string json )
+		{
+			if( json == null )
+			{
+				return null;
+			}
+			try
+			{
+				using( JsonDocument doc = JsonDocument.Parse( json ) )
+				{
+					return ToObject( doc.RootElement );
+				}
+			}
+			catch( JsonException )
+			{
+				return null;
+			}
+		}
+
+		private static object ToObject( JsonElement e )
+		{
+			switch( e.ValueKind )
+			{
+			case JsonValueKind.Object:
+				Dictionary<string, object> dic = new Dictionary<string, object>();
+				foreach( JsonProperty p in e.EnumerateObject() )
+				{
+					dic[ p.Name ] = ToObject( p.Value );
+				}
+				return dic;
+			case JsonValueKind.Array:
+				List<object> list = new List<object>();
+				foreach( JsonElement item in e.EnumerateArray() )
+				{
+					list.Add( ToObject( item ) );
+				}
+				return list;
+			case JsonValueKind.String:
+				return e.GetString();
+			case JsonValueKind.Number:
+				long l;
+				if( e.TryGetInt64( out l ) )
+				{
+					return l;
+				}
+				return e.GetDouble();
+			case JsonValueKind.True:
+				return true;
+			case JsonValueKind.False:
+				return false;
+			default:
+				return null;
+			}
+		}
+	}
+}

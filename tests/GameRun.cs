@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The game started as host/ starts it, on a fresh GAME_DATA folder, with the server stand-in.</summary>
+public class GameRun : IDisposable
+{
+	static GameServer sServer;
+	public static GameServer Server { get { return sServer; } }
+	public readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	public readonly List<string> Log = new List<string>();
+
+	public GameRun()
+	{
+		if (sServer == null)
+		{
+			sServer = new GameServer();
+			Environment.SetEnvironmentVariable("GAME_SERVER", sServer.Start());
+		}
+		Environment.SetEnvironmentVariable("GAME_DATA", Data);
+		Debug.Logged += Log.Add;
+	}
+
+	public static GlobalParameter Global { get { return SingletonMonoBehaviour<GlobalParameter>.Instance; } }
+	public static PlayerSaveData Player { get { return Global.Player; } }
+
+	/// <summary>Starts the game (again) on the same data, as a new `dotnet run --project host` would.</summary>
+	public void Boot() { Program.Boot(); }
+
+	/// <summary>Boots and waits through the splash to the title.</summary>
+	public void ToTitle()
+	{
+		Boot();
+		Engine.Run(7f);
+		Assert.Equal("title", Engine.SceneName);
+	}
+
+	public void Do(params string[] lines) { foreach (string l in lines) Commands.Run(l); }
+
+	public void Dispose()
+	{
+		Debug.Logged -= Log.Add;
+		Engine.Reset();
+		Directory.Delete(Data, true);
+	}
+}
