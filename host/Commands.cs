@@ -35,9 +35,14 @@ public static class Commands
 		return !Engine.Quitting;
 	}
 
+	/// <summary>The button that a tap line ("Type.Method arg") stands for, where host/ wires one.</summary>
+	public static readonly Dictionary<string, Button> Wired = new Dictionary<string, Button>();
+
 	/// <summary>Calls Type.Method [arg] on the live component of that type, as its button would.</summary>
 	public static void Tap(string target)
 	{
+		if (Wired.TryGetValue(target, out Button wired) && wired != null && !(wired.enabled && wired.interactable && wired.gameObject.activeInHierarchy))
+		{ Console.WriteLine("cannot be pressed: " + target); return; }
 		string[] parts = target.Split(' ', 2);
 		string[] name = parts[0].Split('.');
 		Type type = typeof(GlobalManager).Assembly.GetType(name[0]);
@@ -68,7 +73,8 @@ public static class Commands
 
 	static IEnumerable<T> Active<T>() where T : Component
 	{
-		return Engine.Live.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).Where(c => c != null);
+		// Components only, not GetComponent: looking must not add a T to a placeholder.
+		return Engine.Live.Where(g => g.activeInHierarchy).SelectMany(g => g.Components.OfType<T>()).Where(c => c != null);
 	}
 
 	static IEnumerable<EventTrigger> Slidable()
@@ -92,7 +98,7 @@ public static class Commands
 			{
 				if (c is Text text && text.text != "") s.Append("text   " + PathOf(g) + ": " + text.text.Replace("\n", " / ") + "\n");
 				else if (c is Slider slider) s.Append("slider " + PathOf(g) + ": " + slider.value + " / " + slider.maxValue + "\n");
-				else if (c is Button button) s.Append("button " + PathOf(g) + (button.interactable ? "" : " (greyed out)") + "\n");
+				else if (c is Button button) s.Append("button " + PathOf(g) + (button.interactable && button.enabled ? "" : " (greyed out)") + "\n");
 			}
 		foreach (EventTrigger t in Slidable()) s.Append("slide  " + t.gameObject.name + "\n");
 		return s.ToString();

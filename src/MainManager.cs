@@ -1682,11 +1682,10 @@ public class MainManager : MonoBehaviour
 		{
 			for ( int i = 0; i < Lvndex ; i++ )
 			{
-				ramdommax += SingletonMonoBehaviour<GlobalResource>.Instance.FoodPop[ ( ( Lvndex - 1 ) * 7 ) + i ].rank2;
+				ramdommax += SingletonMonoBehaviour<GlobalResource>.Instance.FoodPop[ ( ( Lvndex - 1 ) * 7 ) + i ].rank1;
 				// Cumulative draw from the FoodPop table: the row block starts at (Lvndex - 1) * 7
 				// and the first i whose running total reaches the roll wins. If the weights sum to
-				// less than the roll, the result falls back to 0. Ranks 1 and 2 both read the
-				// rank2 column.
+				// less than the roll, the result falls back to 0.
 				if ( ramdom <= ramdommax )
 				{
 					no = i;
@@ -2816,6 +2815,7 @@ public class MainManager : MonoBehaviour
 			}
 			else if ( mParamUpInputData == 1 || ( Application.platform == RuntimePlatform.Android && Input.GetKey( KeyCode.Escape ) ) )
 			{
+				SingletonMonoBehaviour<GlobalManager>.Instance.inputBack = true;
 				//パラボーナス動画を見ない場合
 				mParamEndModal.transform.Find( "window" ).GetComponent<Tween>().Scale( false );
 				

@@ -153,8 +153,10 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 	//	bgm再生
 	public void resBgm(){
 		
-		// mNowPlay is None (-1) after StopBgm, so calling this then indexes out of range; it also
-		// needs the clip already cached.
+		// mNowPlay is None (-1) after StopBgm, so calling this then indexes out of range.
+		if( mBgm[(int)mNowPlay] == null ){
+			mBgm[(int)mNowPlay] = Instantiate( Resources.Load<AudioClip>(_bgm[(int)mNowPlay] ) )as AudioClip;
+		}
 		mAudioBgm.clip = mBgm[(int)mNowPlay];
 		mAudioBgm.Play();
 	}

@@ -140,9 +140,9 @@ public class WWWManager : SingletonMonoBehaviour<WWWManager> {
 		headers.Add("Accept","application/json");
 		headers.Add("x-api-key","YOUR_API_KEY");
 		
-		// The message goes through JsonMapper so quotes and escapes in it stay valid JSON; the
-		// attr number goes in as is.
-		var jsonText  = "[{\"attr\":" +no+ ",\"word\":"+ JsonMapper.ToJson(mes) + "}]";
+		// The report goes through JsonMapper (which writes only an array or an object) so quotes
+		// and escapes in the message stay valid JSON.
+		var jsonText  = JsonMapper.ToJson(new[] { new Dictionary<string, object> { { "attr", no }, { "word", mes } } });
 		
 		byte[] postBytes = System.Text.Encoding.Default.GetBytes(jsonText);  
 		

@@ -41,6 +41,19 @@ public class GameRun : IDisposable
 
 	public void Do(params string[] lines) { foreach (string l in lines) Commands.Run(l); }
 
+	/// <summary>A new player: through the opening to main, the story paged and tutorial image 1 closed, until the first food.</summary>
+	public void ToMain()
+	{
+		ToTitle();
+		UnityEngine.Random.InitState(1);
+		Do("tap TitleManager.pointerdown", "wait 35");
+		Assert.Equal("main", Engine.SceneName);
+		Do("wait 5");
+		for (int i = 0; i < 10 && Player.mToStory != 2; i++) Do("tap MainManager.OnMessageBoardClick");
+		Do("tap MainManager.OnClick_TutorialModal 0");
+		Assert.Contains("slide  food(Clone)", Commands.Show());
+	}
+
 	public void Dispose()
 	{
 		Debug.Logged -= Log.Add;

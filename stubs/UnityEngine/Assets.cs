@@ -125,7 +125,7 @@ namespace UnityEngine
 		public int shortNameHash { get; internal set; }
 	}
 
-	/// <summary>A state's normalizedTime runs from 0 to 1 in one second times speed.</summary>
+	/// <summary>A state's normalizedTime runs from 0 to 1 in one second times speed, from Play or from the object's activation.</summary>
 	public class Animator : Behaviour
 	{
 		[NonSerialized] float mStart = Time.time;
@@ -140,6 +140,8 @@ namespace UnityEngine
 		}
 		public static int StringToHash(string name) { return name.Aggregate(17, (h, c) => h * 31 + c); }
 		public void Play(int stateNameHash) { mState = stateNameHash; mStart = Time.time; }
+		/// <summary>An object made active again plays its state from the start, as in Unity.</summary>
+		internal void Rewind() { mStart = Time.time; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { normalizedTime = Elapsed, shortNameHash = mState }; }
 	}
 

@@ -149,11 +149,13 @@ namespace UnityEngine
 			if (go.mAsset || !go.mLive) return;
 			if (sLoading > 0) { sPending.Add(go); return; }
 			foreach (Component c in go.mComponents.ToArray())
-				if (c is MonoBehaviour m && !c.mDestroyed)
+				if (c is Animator animator) animator.Play(0);
+				else if (c is MonoBehaviour m && !c.mDestroyed)
 				{
 					if (!m.mAwoken) Wake(m);
 					else if (m.enabled) Call(m, "OnEnable", null);
 				}
+				else if (c is Animator a) a.Rewind();
 			foreach (Transform t in go.transform.mChildren.ToArray())
 				if (t.gameObject.mActiveSelf) Activate(t.gameObject);
 		}

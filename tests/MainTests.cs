@@ -1,0 +1,139 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MainTests : IDisposable
+{
+	readonly GameRun mRun = new GameRun();
+	public void Dispose()
+	{
+		try { Assert.DoesNotContain(mRun.Log, l => l.StartsWith("[error]")); }
+		finally { mRun.Dispose(); }
+	}
+
+	[Fact]
+	public void ANewPlayerCannotSkipTheOpeningAndReachesMain()
+	{
+		mRun.ToTitle();
+		mRun.Do("tap TitleManager.pointerdown", "tap OpeningManager.pointerdown", "wait 5");
+		Assert.Equal("opening", Engine.SceneName);
+		mRun.Do("wait 30");
+		Assert.Equal("main", Engine.SceneName);
+	}
+
+	[Fact]
+	public void TheStoryEndsInASaveAndARestartGoesStraightToMain()
+	{
+		mRun.ToMain();
+		Assert.Equal(2, GameRun.Player.mToStory);
+		Assert.Equal(1, GameRun.Player.mTutorialFlags[0]);
+		mRun.ToTitle();
+		Assert.Equal(1, GameRun.Player.mDaveDataFlag);
+		Assert.Equal(2, GameRun.Player.mToStory);
+		mRun.Do("tap TitleManager.pointerdown", "wait 2");
+		Assert.Equal("main", Engine.SceneName);
+	}
+
+	static int[] SavedFood()
+	{
+		PlayerSaveData saved = new PlayerSaveData();
+		Assert.True(saved.LoadSaveFoodData());
+		return saved.mFoodBufFlags.Where(f => f != -1).ToArray();
+	}
+
+	/// <summary>Taps the message board, then lets the next step play.</summary>
+	void Page(int times) { for (int i = 0; i < times; i++) mRun.Do("tap MainManager.OnMessageBoardClick", "wait 4"); }
+
+	[Fact]
+	public void SlidingOverAFoodGrowsTheFishAndSavesTheFoodSlots()
+	{
+		mRun.ToMain();
+		int[] before = SavedFood();
+		Assert.Single(before);
+		mRun.Do("slide food(Clone)", "wait 1");
+		Assert.Equal(13, GameRun.Player.mFishSize);
+		Assert.Equal(1, GameRun.Player.mFishFoodRed + GameRun.Player.mFishFoodBlue);
+		string show = Commands.Show();
+		Assert.Contains("mOukisa: 0.3cm / 4.0cm", show);
+		Assert.Contains("100%", show);
+		Assert.DoesNotContain(before[0], SavedFood());
+		PlayerSaveData saved = new PlayerSaveData();
+		Assert.True(saved.LoadSaveData());
+		Assert.Equal(13, saved.mFishSize);
+	}
+
+	[Fact]
+	public void EnoughFoodEvolvesTheFishToTheOneTheRedSharePicks()
+	{
+		mRun.ToMain();
+		PlayerSaveData p = GameRun.Player;
+		p.mFishID = 1; p.mFishRunkID = 2; p.mEvolutionType = 1; p.mFishSize = 119; p.mFishFoodRed = 3;
+		mRun.Do("slide food(Clone)", "wait 2");
+		Assert.Contains(GameRun.Global.GetMessage(17).Replace("\n", " / "), Commands.Show());
+		Page(4);
+		Assert.Contains(GameRun.Global.GetMessage(43).Replace("<point>", "150"), Commands.Show());
+		mRun.Do("tap MainManager.OnClick_GetPointModal 0", "wait 2");
+		Assert.Contains(GameRun.Global.GetMessage(37), Commands.Show());
+		mRun.Do("tap MainManager.OnClick_SNSID 2", "wait 2");
+		GlobalResource res = SingletonMonoBehaviour<GlobalResource>.Instance;
+		Assert.Equal(res.SakanaParam[1].evolutionA - 1, p.mFishID);
+		Assert.Equal(3, p.mFishRunkID);
+		Assert.Equal(150, p.mFishUonoePoint);
+		Assert.Equal(3, p.mFishZukanData[1]);
+		Assert.Equal(1, p.mFishZukanData[p.mFishID]);
+		PlayerSaveData saved = new PlayerSaveData();
+		Assert.True(saved.LoadSaveData());
+		Assert.Equal(p.mFishID, saved.mFishID);
+	}
+
+	[Fact]
+	public void TheEndingStartsANewGenerationInTheOpening()
+	{
+		mRun.ToMain();
+		PlayerSaveData p = GameRun.Player;
+		p.mFishID = 17; p.mFishRunkID = 7; p.mEvolutionType = 1; p.mFishSize = 1099;
+		mRun.Do("slide food(Clone)", "wait 9");
+		Assert.Contains(GameRun.Global.GetMessage(12), Commands.Show());
+		Page(3);
+		Assert.Contains(GameRun.Global.GetMessage(43).Replace("<point>", "1000"), Commands.Show());
+		mRun.Do("tap MainManager.OnClick_GetPointModal 0", "wait 2");
+		Assert.Contains(GameRun.Global.GetMessage(56).Replace("\n", " / "), Commands.Show());
+		mRun.Do("tap Uiendmodal.OnClick", "wait 2");
+		Assert.Equal("opening", Engine.SceneName);
+		Assert.Equal(3, p.mFishZukanData[17]);
+		Assert.Equal(2, p.mFishSedai);
+		Assert.Equal(0, p.mFishID);
+		Assert.Equal(1, p.mToStory);
+		mRun.Do("tap OpeningManager.pointerdown", "wait 8");
+		Assert.Equal("main", Engine.SceneName);
+		Assert.Contains(GameRun.Global.GetMessage(10121), Commands.Show());
+	}
+
+	[Fact]
+	public void ClearingTheFoodEmptiesTheSavedSlotsOnlyOnYes()
+	{
+		mRun.ToMain();
+		mRun.Do("wait 4", "tap MainManager.OnClick_reset");
+		int[] before = SavedFood();
+		Assert.True(before.Length >= 2);
+		Assert.Contains("mAppYesNoModal/window/textwin/text: " + GameRun.Global.GetMessage(52), Commands.Show());
+		mRun.Do("tap MainManager.OnClick_AppYesNoModal 1");
+		Assert.Subset(SavedFood().ToHashSet(), before.ToHashSet());
+		mRun.Do("tap MainManager.OnClick_reset", "tap MainManager.OnClick_AppYesNoModal 0");
+		Assert.Empty(SavedFood());
+		Assert.DoesNotContain("slide", Commands.Show());
+	}
+
+	[Fact]
+	public void TheMenuSlidesOpenAndShutAndItsButtonsLeaveMain()
+	{
+		mRun.ToMain();
+		mRun.Do("tap MainManager.OnCkickKai 0");
+		Assert.Contains("button MainManager/mMenuAnime/mKaiB/Icon3", Commands.Show());
+		mRun.Do("tap MainManager.OnCkickKai 1");
+		Assert.DoesNotContain("mKaiB", Commands.Show());
+		mRun.Do("tap MainManager.OnClick -1", "wait 1");
+		Assert.Equal("opening", Engine.SceneName);
+	}
+}
