@@ -76,8 +76,15 @@ public static class Scenes
 		});
 	}
 
+	/// <summary>The opening: message 10001 is the text of the scrolling object, shown when the scroll starts; a saved player's skip is a button.</summary>
 	static void SetupOpening(OpeningManager m)
 	{
+		m.mMoveText = Content("mMoveText", m.gameObject);
+		m.mSCTextObj = Content("mSCTextObj", m.mMoveText);
+		m.mSCText = m.mSCTextObj.AddComponent<Text>();
+		m.mMoveText.SetActive(false);
+		m.mSkip = Content("mSkip", m.gameObject);
+		m.mSkip.AddComponent<Button>();
 	}
 
 	/// <summary>The main scene: the fish, the food and point-text originals, the menu, the fireworks.</summary>
@@ -160,10 +167,11 @@ public static class Scenes
 		m.mReviewModal = Content("mReviewModal", root);
 		foreach (GameObject go in new[] { shot, m.mSNSModal, m.mReviewModal }) go.SetActive(false);
 		// The point packs' list (OnClick 100, from the buy button) and the store's answers start hidden.
-		m.mAccountingModal = Dialog("mAccountingModal", root, "CloseButton");
+		m.mAccountingModal = Packs("MainManager", root);
 		m.mAppErrorModal = Dialog("mAppErrorModal", root, "CloseButton");
+		Wire("MainManager.OnClick_AppErrorModal 0", m.mAppErrorModal, "window/CloseButton");
 		m.mKakinButton = Content("mKakinButton", root);
-		m.mKakinButton.AddComponent<UnityEngine.UI.Button>();
+		Commands.Wired["MainManager.OnClick 100"] = m.mKakinButton.AddComponent<Button>();
 		// The question: its yes/no buttons and its input dialog start hidden; the field shows what is typed
 		// in InputText, and the send button (mQuestionYesButtom) sits in the dialog's window.
 		m.mQuestionObj = Content("mQuestionObj", root);
@@ -179,11 +187,47 @@ public static class Scenes
 	/// <summary>The shop: its dialogs start hidden, each window with the buttons that its taps stand for.</summary>
 	static void SetupShop(ShopManager s)
 	{
-		s.mTutorialModal = Dialog("mTutorialModal", s.gameObject, "CloseButton");
-		s.mConfirmationModal = Dialog("mConfirmationModal", s.gameObject, "YesButton", "NoButton");
-		s.mNotConfirmationModal = Dialog("mNotConfirmationModal", s.gameObject, "YesButton", "NoButton");
-		s.mAccountingModal = Dialog("mAccountingModal", s.gameObject, "CloseButton");
-		s.mAppErrorModal = Dialog("mAppErrorModal", s.gameObject, "CloseButton");
+		GameObject root = s.gameObject;
+		s.mTutorialModal = Dialog("mTutorialModal", root, "CloseButton");
+		Wire("ShopManager.OnClick_TutorialModal 0", s.mTutorialModal, "window/CloseButton");
+		s.mConfirmationModal = Dialog("mConfirmationModal", root, "YesButton", "NoButton");
+		Wire("ShopManager.OnClickModalButton 0", s.mConfirmationModal, "window/YesButton");
+		Wire("ShopManager.OnClickModalButton 1", s.mConfirmationModal, "window/NoButton");
+		s.mNotConfirmationModal = Dialog("mNotConfirmationModal", root, "YesButton", "NoButton");
+		Wire("ShopManager.OnClickNotConfirmationModal 0", s.mNotConfirmationModal, "window/YesButton");
+		Wire("ShopManager.OnClickNotConfirmationModal 1", s.mNotConfirmationModal, "window/NoButton");
+		s.mAccountingModal = Packs("ShopManager", root);
+		s.mAppErrorModal = Dialog("mAppErrorModal", root, "CloseButton");
+		Wire("ShopManager.OnClick_AppErrorModal 0", s.mAppErrorModal, "window/CloseButton");
+		// The tabs, and the buttons of the beaches (OnClickOcean i) and of the red (OnClickFood n) and
+		// blue (10 + n) foods, which grey out all but the next one.
+		Commands.Wired["ShopManager.OnClickTabu 0"] = s.mOceanButton = Content("mOceanButton", root).AddComponent<Button>();
+		Commands.Wired["ShopManager.OnClickTabu 1"] = s.mFoodButton = Content("mFoodButton", root).AddComponent<Button>();
+		s.mOceanPanl = Content("mOceanPanl", root);
+		s.mFoodPanl = Content("mFoodPanl", root);
+		for (int i = 0; i < SingletonMonoBehaviour<GlobalResource>.Instance.MarineArea.Length; i++)
+			Wire("ShopManager.OnClickOcean " + i, s.mOceanPanl, "Scroll View/Viewport/Content/ShopOceanItem" + (i + 1) + "/Button");
+		for (int i = 0; i < 7; i++)
+		{
+			Wire("ShopManager.OnClickFood " + i, s.mFoodPanl, "Scroll View/Viewport/Content/ShopFoodItem" + (i + 1) + "/RedButtonRed");
+			Wire("ShopManager.OnClickFood " + (i + 10), s.mFoodPanl, "Scroll View/Viewport/Content/ShopFoodItem" + (i + 1) + "/BlueButtonRed");
+		}
+	}
+
+	/// <summary>The point packs' list, hidden: its close button (0) and a button for each pack (1 on), as that manager's taps.</summary>
+	static GameObject Packs(string manager, GameObject parent)
+	{
+		GameObject list = Dialog("mAccountingModal", parent, "CloseButton");
+		Wire(manager + ".OnClick_AccountingModal 0", list, "window/CloseButton");
+		for (int k = 1; k <= SingletonMonoBehaviour<GlobalResource>.Instance.AccountingParam.Length - 2; k++)
+			Wire(manager + ".OnClick_AccountingModal " + k, list, "window/Scroll View/Viewport/Content/AccountingItem" + k + "/Button");
+		return list;
+	}
+
+	/// <summary>The button at that path, which the tap line stands for.</summary>
+	static void Wire(string tap, GameObject parent, string path)
+	{
+		Commands.Wired[tap] = parent.transform.Find(path).GetComponent<Button>();
 	}
 
 	/// <summary>A hidden dialog whose window holds these buttons.</summary>

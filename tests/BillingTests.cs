@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,9 +12,9 @@ public class BillingTests : IDisposable
 	[Fact]
 	public void APurchaseBeforeBillingIsSupportedDoesNothingAndAnUnpaidOneShowsTheStoresRefusal()
 	{
-		mRun.ToMain();
+		mRun.ToMain(p => p.mTutorialFlags[1] = 1);
 		int points = GameRun.Player.GetUonoePoint();
-		SingletonMonoBehaviour<AppStoreManager>.Instance.mIsInitialization = false;
+		SingletonMonoBehaviour<AppStoreManager>.Instance.mIsInitialization = false;	// as before the store reports billing supported
 		mRun.Do("tap MainManager.OnClick 100", "tap MainManager.OnClick_AccountingModal 1");
 		Assert.DoesNotContain(mRun.Log, l => l.StartsWith("[GoogleIAB] purchase"));
 		Assert.Contains("購入設定がOFFになっています。", Commands.Show());
@@ -36,7 +35,7 @@ public class BillingTests : IDisposable
 	[Fact]
 	public void APaidPurchaseAddsThePacksPointsAsPaidStopsTheAdsAndPostsTheReport()
 	{
-		mRun.ToMain();
+		mRun.ToMain(p => p.mTutorialFlags[1] = 1);
 		int free = GameRun.Player.mFishUonoePoint;
 		Prime31.GoogleIAB.SetNextPurchaseSucceeds();
 		mRun.Do("tap MainManager.OnClick 100", "tap MainManager.OnClick_AccountingModal 2");

@@ -54,6 +54,26 @@ public class GameRun : IDisposable
 		Assert.Contains("slide  food(Clone)", Commands.Show());
 	}
 
+	/// <summary>In main: slides over food, and pages the message board while it shows, until `show` holds that text.</summary>
+	public void FeedUntil(string shown)
+	{
+		for (int i = 0; i < 80 && !Commands.Show().Contains(shown); i++)
+			Do(Commands.Show().Contains("button MainManager/mMessageBoard\n") ? "tap MainManager.OnMessageBoardClick" : "slide food(Clone)", "wait 2");
+		Assert.Contains(shown, Commands.Show());
+	}
+
+	/// <summary>ToMain, then the player so changed is saved and the game restarted into main (e.g. mTutorialFlags[1]: the shop and buy buttons open).</summary>
+	public void ToMain(Action<PlayerSaveData> change)
+	{
+		ToMain();
+		change(Player);
+		Player.SaveAllSaveData();
+		Engine.Run(0.1f);
+		ToTitle();
+		Do("tap TitleManager.pointerdown", "wait 2");
+		Assert.Equal("main", Engine.SceneName);
+	}
+
 	public void Dispose()
 	{
 		Debug.Logged -= Log.Add;

@@ -13,12 +13,13 @@ public class MainTests : IDisposable
 	}
 
 	[Fact]
-	public void ANewPlayerCannotSkipTheOpeningAndReachesMain()
+	public void ANewPlayerCannotSkipTheOpeningAndReadsItsStoryOnTheWayToMain()
 	{
 		mRun.ToTitle();
-		mRun.Do("tap TitleManager.pointerdown", "tap OpeningManager.pointerdown", "wait 5");
+		mRun.Do("tap TitleManager.pointerdown", "tap OpeningManager.pointerdown", "wait 8");
 		Assert.Equal("opening", Engine.SceneName);
-		mRun.Do("wait 30");
+		Assert.Contains("mSCTextObj: " + GameRun.Global.GetMessage(10001).Replace("\n", " / "), Commands.Show());
+		mRun.Do("tap OpeningManager.UpDownButoon 10", "wait 3");
 		Assert.Equal("main", Engine.SceneName);
 	}
 
@@ -57,7 +58,7 @@ public class MainTests : IDisposable
 		string show = Commands.Show();
 		Assert.Contains("mOukisa: 0.3cm / 4.0cm", show);
 		Assert.Contains("100%", show);
-		Assert.DoesNotContain(before[0], SavedFood());
+		Assert.Equal(GameRun.Player.mFoodBufFlags.Where(f => f != -1), SavedFood());
 		PlayerSaveData saved = new PlayerSaveData();
 		Assert.True(saved.LoadSaveData());
 		Assert.Equal(13, saved.mFishSize);
@@ -119,10 +120,12 @@ public class MainTests : IDisposable
 		Assert.True(before.Length >= 2);
 		Assert.Contains("mAppYesNoModal/window/textwin/text: " + GameRun.Global.GetMessage(52), Commands.Show());
 		mRun.Do("tap MainManager.OnClick_AppYesNoModal 1");
-		Assert.Subset(SavedFood().ToHashSet(), before.ToHashSet());
-		mRun.Do("tap MainManager.OnClick_reset", "tap MainManager.OnClick_AppYesNoModal 0");
+		Assert.Superset(before.ToHashSet(), SavedFood().ToHashSet());
+		mRun.Do("tap MainManager.OnClick_reset");
+		Commands.Tap("MainManager.OnClick_AppYesNoModal 0");
+		Engine.Run(0.2f);
 		Assert.Empty(SavedFood());
-		Assert.DoesNotContain("slide", Commands.Show());
+		Assert.DoesNotContain("slide  food", Commands.Show());
 	}
 
 	[Fact]

@@ -9,13 +9,10 @@ public class ShopTests : IDisposable
 
 	static GlobalResource Res { get { return SingletonMonoBehaviour<GlobalResource>.Instance; } }
 
-	/// <summary>A new player in main with these points and the shop button open, then the shop, its first tutorial closed.</summary>
+	/// <summary>A player back in main with these points and the shop button open, then the shop, its first tutorial closed.</summary>
 	void ToShop(int free, int paid)
 	{
-		mRun.ToMain();
-		GameRun.Player.mFishUonoePoint = free;
-		GameRun.Player.mFishUonoePointKakin = paid;
-		GameRun.Player.mTutorialFlags[1] = 1;
+		mRun.ToMain(p => { p.mFishUonoePoint = free; p.mFishUonoePointKakin = paid; p.mTutorialFlags[1] = 1; });
 		mRun.Do("tap MainManager.OnClick 1", "wait 1");
 		Assert.Equal("shop", Engine.SceneName);
 		Assert.Contains("mTutorialModal/window/CloseButton", Commands.Show());
@@ -64,10 +61,9 @@ public class ShopTests : IDisposable
 	{
 		ToShop(5000, 0);
 		int red = GameRun.Player.mFishFoodRedData;
-		mRun.Do("tap ShopManager.OnClickTabu 1");
-		string shown = Commands.Show();
-		Assert.Contains("ShopFoodItem" + (red + 1) + "/RedButtonRed\n", shown);
-		Assert.Contains("ShopFoodItem" + (red + 2) + "/RedButtonRed (greyed out)", shown);
+		mRun.Do("tap ShopManager.OnClickTabu 1", "tap ShopManager.OnClickFood " + (red + 1));
+		Assert.Contains("ShopFoodItem" + (red + 2) + "/RedButtonRed (greyed out)", Commands.Show());
+		Assert.DoesNotContain("mConfirmationModal", Commands.Show());
 		mRun.Do("tap ShopManager.OnClickFood " + red, "tap ShopManager.OnClickModalButton 0");
 		Assert.Equal(red + 1, GameRun.Player.mFishFoodRedData);
 		Assert.Equal(5000 - Res.FoodParam[red].Purchase, GameRun.Player.mFishUonoePoint);

@@ -10,6 +10,7 @@ public class TalkTests : IDisposable
 	readonly GameRun mRun = new GameRun();
 	public void Dispose() { mRun.Dispose(); }
 
+	/// <summary>What the message board shows, or "" when it is closed.</summary>
 	static string Board() { return Commands.Show().Split('\n').FirstOrDefault(l => l.Contains("mDrawTextOnj")) ?? ""; }
 
 	[Fact]
@@ -40,7 +41,7 @@ public class TalkTests : IDisposable
 		Assert.Contains(GameRun.Global.GetMessage(40), Board());
 		mRun.Do("tap MainManager.OnClick_Question 0", "type ころすぞ", "tap MainManager.OnClick_QuestionModal 0");
 		Assert.Contains(GameRun.Global.GetMessage(53).Replace("\n", " / "), Commands.Show());
-		Assert.DoesNotContain("ころすぞ", JsonOfRings());
+		Assert.DoesNotContain("ころすぞ", LitJson.JsonMapper.ToJson(new SaveSystem().load()));
 		Assert.DoesNotContain(GameRun.Server.Words, w => w.Text.Contains("ころすぞ"));
 
 		mRun.Do("tap MainManager.OnClick_AppErrorModal 0", "type うみべのとしょかん", "tap MainManager.OnClick_QuestionModal 0", "wait 1");
@@ -50,16 +51,14 @@ public class TalkTests : IDisposable
 		Assert.Contains("うみべのとしょかん", Board());
 	}
 
-	static string JsonOfRings() { return LitJson.JsonMapper.ToJson(new SaveSystem().load()); }
-
 	[Fact]
 	public void WordsFetchedFromTheServerLandInTheOthersRingAndReportsDoNot()
 	{
 		mRun.ToTitle();
 		using (var client = new HttpClient())
-			client.PostAsync(Environment.GetEnvironmentVariable("GAME_SERVER") + "v1/words", new StringContent(
+			client.Send(new HttpRequestMessage(HttpMethod.Post, Environment.GetEnvironmentVariable("GAME_SERVER") + "v1/words") { Content = new StringContent(
 				"[{\"attr\":3,\"word\":\"かくれんぼ\"},{\"attr\":200,\"word\":\"UID:x : pack\"},{\"attr\":201,\"word\":\"UID:x : 5\"}]",
-				Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+				Encoding.UTF8, "application/json") }).EnsureSuccessStatusCode();
 		SingletonMonoBehaviour<WWWManager>.Instance.ConnectGet(3);
 		Engine.Run(1f);
 		SaveData back = new SaveSystem().load();

@@ -84,7 +84,7 @@ public class TimerTests : IDisposable
 		mRun.Do("wait 10", "pause");
 		int rest = Stamina.restStaminaTime;
 		Away(100, "lasttimeTo");
-		Commands.Run("resume");
+		mRun.Do("resume");
 		Assert.Equal(1, Stamina.nowStaminaValue);
 		Assert.InRange(Stamina.restStaminaTime, rest - 102, rest - 99);
 

@@ -61,11 +61,14 @@ namespace UnityEngine
 	public static class Time
 	{
 		static readonly System.Diagnostics.Stopwatch sClock = System.Diagnostics.Stopwatch.StartNew();
-		public static float time { get; private set; }
+		static double sTime;
+		public static float time { get { return (float)sTime; } }
 		public static float deltaTime { get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); } }
 		public static float realtimeSinceStartup { get { return (float)sClock.Elapsed.TotalSeconds; } }
-		internal static void Advance() { time += deltaTime; }
-		internal static void Reset() { time = 0f; }
+		internal static void Advance() { sTime += 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30); }
+		internal static void Reset() { sTime = 0; }
+		/// <summary>Whether a moment set as Time.time + seconds has come: within half a frame counts, so float rounding costs no frame.</summary>
+		internal static bool Reached(float moment) { return sTime + deltaTime / 2 >= moment; }
 	}
 
 	public static class Debug

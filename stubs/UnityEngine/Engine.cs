@@ -364,12 +364,12 @@ namespace UnityEngine
 			{
 				if (c.mDone || c.mOwner.mDestroyed) continue;
 				if (c.mWaitFor != null && !c.mWaitFor.mDone) continue;
-				if (Time.time < c.mWaitUntil) continue;
+				if (!Time.Reached(c.mWaitUntil)) continue;
 				c.mWaitFor = null;
 				Step(c);
 			}
 			sRoutines.RemoveAll(c => c.mDone || c.mOwner.mDestroyed);
-			foreach (var inv in sInvokes.Where(i => i.time <= Time.time).ToArray())
+			foreach (var inv in sInvokes.Where(i => Time.Reached(i.time)).ToArray())
 			{
 				sInvokes.Remove(inv);
 				if (!inv.owner.mDestroyed) Call(inv.owner, inv.method, null);
@@ -385,7 +385,7 @@ namespace UnityEngine
 		public static void Run(float seconds)
 		{
 			float end = Time.time + seconds;
-			while (Time.time < end - 1e-4f && !Quitting) Frame();
+			while (!Time.Reached(end) && !Quitting) Frame();
 		}
 
 		/// <summary>Sends OnApplicationPause to every live behaviour, as the phone does on pause and resume.</summary>
