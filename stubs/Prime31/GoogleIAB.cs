@@ -31,7 +31,6 @@ namespace Prime31
 		public static event Action billingSupportedEvent;
 		public static event Action<GooglePurchase> purchaseSucceededEvent;
 		public static event Action<string, int> purchaseFailedEvent;
-		public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 
 		internal static void RaiseBillingSupported()
 		{
@@ -46,11 +45,6 @@ namespace Prime31
 		internal static void RaisePurchaseFailed( string error, int response )
 		{
 			purchaseFailedEvent?.Invoke( error, response );
-		}
-
-		internal static void RaiseConsumePurchaseSucceeded( GooglePurchase purchase )
-		{
-			consumePurchaseSucceededEvent?.Invoke( purchase );
 		}
 	}
 
@@ -99,7 +93,6 @@ namespace Prime31
 		public static void consumeProduct( string sku )
 		{
 			Debug.Log( "[GoogleIAB] consumed: " + sku );
-			GoogleIABManager.RaiseConsumePurchaseSucceeded( new GooglePurchase( sku ) );
 		}
 
 		public static void unbindService()

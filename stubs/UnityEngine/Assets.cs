@@ -108,10 +108,9 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public bool isPlaying { get; private set; }
-		public AudioClip lastOneShot { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class SpriteRenderer : Component
@@ -122,7 +121,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		public float normalizedTime { get; internal set; }
-		public int shortNameHash { get; internal set; }
 	}
 
 	/// <summary>A state's normalizedTime runs from 0 to 1 in one second times speed, from Play or from the object's activation.</summary>
@@ -130,7 +128,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] float mStart = Time.time;
 		[NonSerialized] float mSpeed = 1f;
-		[NonSerialized] int mState;
 
 		float Elapsed { get { return (Time.time - mStart) * mSpeed; } }
 		public float speed
@@ -139,10 +136,10 @@ namespace UnityEngine
 			set { float t = Elapsed; mSpeed = value; mStart = value == 0f ? Time.time - t : Time.time - t / value; }
 		}
 		public static int StringToHash(string name) { return name.Aggregate(17, (h, c) => h * 31 + c); }
-		public void Play(int stateNameHash) { mState = stateNameHash; mStart = Time.time; }
+		public void Play(int stateNameHash) { mStart = Time.time; }
 		/// <summary>An object made active again plays its state from the start, as in Unity.</summary>
 		internal void Rewind() { mStart = Time.time; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { normalizedTime = Elapsed, shortNameHash = mState }; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { normalizedTime = Elapsed }; }
 	}
 
 	public class AnimationCurve

@@ -106,7 +106,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
 		/// <summary>GAME_DATA, else a folder in the output.</summary>
-		public static string dataRoot
+		internal static string dataRoot
 		{
 			get
 			{

@@ -26,7 +26,6 @@ namespace UnityEngine
 
 		public static string SceneName { get; private set; } = "";
 		public static bool Quitting { get; internal set; }
-		public static event Action<string> SceneLoaded;
 		/// <summary>Sets what an inspector would on a component that a placeholder gains, before its Awake.</summary>
 		public static Action<Component> Inspector;
 		internal static void Inspect(Component c) { Inspector?.Invoke(c); }
@@ -284,7 +283,6 @@ namespace UnityEngine
 			Console.WriteLine("[scene] " + name);
 			if (!sScenes.TryGetValue(name, out Action build)) throw new InvalidOperationException("no scene " + name);
 			Build(() => { build(); return 0; });
-			SceneLoaded?.Invoke(name);
 		}
 
 		// ---- messages, coroutines, Invoke ----
@@ -315,12 +313,6 @@ namespace UnityEngine
 			Step(c);
 			if (!c.mDone) sRoutines.Add(c);
 			return c;
-		}
-
-		internal static void StopRoutines(MonoBehaviour owner)
-		{
-			foreach (Coroutine c in sRoutines.Where(r => r.mOwner == owner)) c.mDone = true;
-			sRoutines.RemoveAll(r => r.mOwner == owner);
 		}
 
 		static void Step(Coroutine c)

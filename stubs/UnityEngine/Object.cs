@@ -118,17 +118,14 @@ namespace UnityEngine
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		[NonSerialized] internal Transform mParent;
 		[NonSerialized] internal List<Transform> mChildren = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
-		public Transform parent { get { return mParent; } set { SetParent(value, true); } }
-		public int childCount { get { return mChildren.Count; } }
-		public Transform GetChild(int i) { return mChildren[i]; }
-		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
+		public Transform parent { get { return mParent; } }
 
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
@@ -201,8 +198,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool mStarted;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopRoutines(this); }
 		public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, time); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -101,9 +101,8 @@ namespace UnityEngine.UI
 	public class Slider : Selectable
 	{
 		float mValue;
-		public float minValue { get; set; }
 		public float maxValue { get; set; } = 1f;
-		public virtual float value { get { return mValue; } set { mValue = Math.Clamp(value, minValue, Math.Max(minValue, maxValue)); } }
+		public virtual float value { get { return mValue; } set { mValue = Math.Clamp(value, 0f, Math.Max(0f, maxValue)); } }
 	}
 
 	public class InputField : Selectable
@@ -130,7 +129,6 @@ namespace UnityEngine.UI
 		[SerializeField] RectTransform m_Content;
 		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
 		public float verticalNormalizedPosition { get; set; } = 1f;
-		public float horizontalNormalizedPosition { get; set; }
 		public virtual void OnBeginDrag(PointerEventData eventData) { }
 		public virtual void OnEndDrag(PointerEventData eventData) { }
 		public virtual void StopMovement() { }
