@@ -7,8 +7,6 @@ public class BillingTests : IDisposable
 	readonly GameRun mRun = new GameRun();
 	public void Dispose() { mRun.Dispose(); }
 
-	static PlayerSaveData Saved() { PlayerSaveData p = new PlayerSaveData(); p.LoadSaveData(); return p; }
-
 	[Fact]
 	public void APurchaseBeforeBillingIsSupportedDoesNothingAndAnUnpaidOneShowsTheStoresRefusal()
 	{
@@ -26,7 +24,7 @@ public class BillingTests : IDisposable
 		Assert.Contains("AccountingItem1/Button/Point/PointText: " + SingletonMonoBehaviour<GlobalResource>.Instance.AccountingParam[0].PointName, shown);
 		Assert.Equal(points, GameRun.Player.GetUonoePoint());
 		Assert.Equal(0, GameRun.Player.mtoKakinFkag);
-		Assert.Equal(0, Saved().mtoKakinFkag);
+		Assert.Equal(0, GameRun.Saved().mtoKakinFkag);
 
 		mRun.Do("tap MainManager.OnClick_AppErrorModal 0", "tap MainManager.OnClick_AccountingModal 0");
 		Assert.DoesNotContain("AccountingItem1", Commands.Show());
@@ -42,7 +40,7 @@ public class BillingTests : IDisposable
 		Assert.Equal(SingletonMonoBehaviour<GlobalResource>.Instance.AccountingParam[1].Point, GameRun.Player.mFishUonoePointKakin);
 		Assert.Equal(free, GameRun.Player.mFishUonoePoint);
 		Assert.Equal(1, GameRun.Player.mtoKakinFkag);
-		Assert.Equal(1, Saved().mtoKakinFkag);
+		Assert.Equal(1, GameRun.Saved().mtoKakinFkag);
 		Assert.Contains(GameRun.Server.Words, w => w.Attr == 200 && w.Text == "UID:" + GameRun.Player.mUserID + " : " + GameRun.Global.mPrtID[1]);
 		Assert.Contains("[GoogleIAB] consumed: " + GameRun.Global.mPrtID[1], mRun.Log);
 	}

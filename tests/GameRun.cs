@@ -28,6 +28,14 @@ public class GameRun : IDisposable
 	public static GlobalParameter Global { get { return SingletonMonoBehaviour<GlobalParameter>.Instance; } }
 	public static PlayerSaveData Player { get { return Global.Player; } }
 
+	/// <summary>The player as saved, read back from PlayerPrefs.</summary>
+	public static PlayerSaveData Saved()
+	{
+		PlayerSaveData saved = new PlayerSaveData();
+		Assert.True(saved.LoadSaveData());
+		return saved;
+	}
+
 	/// <summary>Starts the game (again) on the same data, as a new `dotnet run --project host` would.</summary>
 	public void Boot() { Program.Boot(); }
 

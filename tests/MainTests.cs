@@ -59,9 +59,7 @@ public class MainTests : IDisposable
 		Assert.Contains("mOukisa: 0.3cm / 4.0cm", show);
 		Assert.Contains("100%", show);
 		Assert.Equal(GameRun.Player.mFoodBufFlags.Where(f => f != -1), SavedFood());
-		PlayerSaveData saved = new PlayerSaveData();
-		Assert.True(saved.LoadSaveData());
-		Assert.Equal(13, saved.mFishSize);
+		Assert.Equal(13, GameRun.Saved().mFishSize);
 	}
 
 	[Fact]
@@ -83,9 +81,7 @@ public class MainTests : IDisposable
 		Assert.Equal(150, p.mFishUonoePoint);
 		Assert.Equal(3, p.mFishZukanData[1]);
 		Assert.Equal(1, p.mFishZukanData[p.mFishID]);
-		PlayerSaveData saved = new PlayerSaveData();
-		Assert.True(saved.LoadSaveData());
-		Assert.Equal(p.mFishID, saved.mFishID);
+		Assert.Equal(p.mFishID, GameRun.Saved().mFishID);
 	}
 
 	[Fact]

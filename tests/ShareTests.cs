@@ -96,8 +96,7 @@ public class ShareTests : IDisposable
 		Assert.Contains("growthB/text: " + points + Msg(4), show);
 		Assert.Contains("growthA/text: " + (points + Bonus) + Msg(4), show);
 		mRun.Do("tap MainManager.OnClick_GetPointModal 0");
-		PlayerSaveData saved = new PlayerSaveData();
-		Assert.True(saved.LoadSaveData());
+		PlayerSaveData saved = GameRun.Saved();
 		Assert.Equal(10, saved.mtoReviewCount);
 		Assert.Equal(points + Bonus, saved.GetUonoePoint());
 	}

@@ -33,9 +33,7 @@ public class ShopTests : IDisposable
 		Assert.Equal(250 - Res.MarineArea[0].Purchase, GameRun.Player.mFishUonoePointKakin);
 		Assert.Equal(1, GameRun.Player.mTutorialFlags[2]);
 		Assert.Contains(GameRun.Server.Words, w => w.Attr == 201 && w.Text == "UID:" + GameRun.Player.mUserID + " : uonoepoint : " + GameRun.Player.mFishUonoePointKakin);
-		PlayerSaveData saved = new PlayerSaveData();
-		saved.LoadSaveData();
-		Assert.Equal(1, saved.mFishMarineAreaData);
+		Assert.Equal(1, GameRun.Saved().mFishMarineAreaData);
 
 		mRun.Do("tap ShopManager.OnClick_AppErrorModal 0", "tap ShopManager.pointerdown", "wait 1");
 		Assert.Equal("main", Engine.SceneName);
