@@ -3699,6 +3699,7 @@ public class MainManager : MonoBehaviour
 		{
 			if ( mDeleteFlldInput == 0 )
 			{
+				mPlayer.SetIsEndFood( false );
 				DeleteFood( true );
 				mAppYesNoModal.transform.Find( "window" ).GetComponent<Tween>().Scale( false );
 				mDeleteFlld = eDeleteFlld.CloseModal;

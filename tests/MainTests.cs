@@ -117,11 +117,18 @@ public class MainTests : IDisposable
 		Assert.Contains("mAppYesNoModal/window/textwin/text: " + GameRun.Global.GetMessage(52), Commands.Show());
 		mRun.Do("tap MainManager.OnClick_AppYesNoModal 1");
 		Assert.Superset(before.ToHashSet(), SavedFood().ToHashSet());
+		mRun.Do("wait 1");
+		Commands.Slide("food(Clone)");
+		Engine.Run(0.1f);
 		mRun.Do("tap MainManager.OnClick_reset");
+		Assert.NotEqual(-1, UnityEngine.Object.FindObjectOfType<PlayerMove>().GetFoodEndNo());
 		Commands.Tap("MainManager.OnClick_AppYesNoModal 0");
 		Engine.Run(0.2f);
 		Assert.Empty(SavedFood());
 		Assert.DoesNotContain("slide  food", Commands.Show());
+		int size = GameRun.Player.mFishSize;
+		mRun.Do("wait 12", "slide food(Clone)", "wait 2");
+		Assert.True(GameRun.Player.mFishSize > size);
 	}
 
 	[Fact]
