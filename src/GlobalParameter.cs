@@ -185,8 +185,8 @@ public class GlobalParameter : SingletonMonoBehaviour<GlobalParameter>
 	*/
 	public void Hizukekoeta(){
 		
-		// When the day has changed, the daily question list and the points are cleared. The
-		// current time is then always stored as the new reference.
+		// When the day has changed, the daily question list and the points are cleared and
+		// saved. The current time is then always stored as the new reference.
 		DateTime bebefore = DateTime.Now;		
 		
 		if((LoadTimer.Year < bebefore.Year)
@@ -195,6 +195,7 @@ public class GlobalParameter : SingletonMonoBehaviour<GlobalParameter>
 		){
 			mPlayer.mQuestionList = string.Empty;
 			mPlayer.mPointHUyo = 0;
+			mPlayer.InitSaveSaveData();
 		}
 		
 		

@@ -106,8 +106,11 @@ public class TimerTests : IDisposable
 			GameRun.Player.mPointHUyo = 1;
 			GameRun.Player.SaveAllSaveData();
 			PlayerPrefs.SetString("Timerlasttime", DateTime.Now.AddDays(-daysBack).ToString());
-			mRun.ToTitle();
-			Assert.Equal(daysBack == 1 ? ("", 0) : ("3,5", 1), (GameRun.Player.mQuestionList, GameRun.Player.mPointHUyo));
+			for (int boot = 0; boot < 2; boot++)
+			{
+				mRun.ToTitle();
+				Assert.Equal(daysBack == 1 ? ("", 0) : ("3,5", 1), (GameRun.Player.mQuestionList, GameRun.Player.mPointHUyo));
+			}
 		}
 	}
 }
