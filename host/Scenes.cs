@@ -147,7 +147,7 @@ public static class Scenes
 		m.color01 = new Vector3(255, 90, 90); m.color02 = new Vector3(255, 200, 60); m.color03 = new Vector3(90, 220, 120);
 		m.color04 = new Vector3(70, 160, 255); m.color05 = new Vector3(200, 110, 255); m.mAlpha = 128;
 		m.mFeverMoveGbj = Content("mFeverMoveGbj", root);
-		m.mFeverMoveGbj.AddComponent<UnityEngine.UI.Button>();
+		Commands.Wired["MainManager.OnClick_Fever"] = m.mFeverMoveGbj.AddComponent<UnityEngine.UI.Button>();
 		m.mFeverMove = m.mFeverMoveGbj.AddComponent<FeverMove>();
 		m.mFeverGbj = Content("mFeverGbj", root);
 		m.mFaveObjctRoot = Content("AnimeObjct", m.mFeverGbj);
@@ -172,6 +172,19 @@ public static class Scenes
 		Wire("MainManager.OnClick_AppErrorModal 0", m.mAppErrorModal, "window/CloseButton");
 		m.mKakinButton = Content("mKakinButton", root);
 		Commands.Wired["MainManager.OnClick 100"] = m.mKakinButton.AddComponent<Button>();
+		// The exploration (greyed until a beach is bought) and shop (greyed until rank 2) buttons; the
+		// exploration list, hidden, with a hidden item for each beach (shown when owned); the
+		// out-of-stamina dialog, hidden, with its reward-video button (greyed when no video is left).
+		Commands.Wired["MainManager.OnClick 0"] = m.mBoukenButton = Content("mBoukenButton", root).AddComponent<Button>();
+		Commands.Wired["MainManager.OnClick 1"] = m.mShopButton = Content("mShopButton", root).AddComponent<Button>();
+		m.mSearchModal = Dialog("mSearchModal", root);
+		for (int i = 0; i < SingletonMonoBehaviour<GlobalResource>.Instance.MarineArea.Length; i++)
+		{
+			Wire("MainManager.OnClick_SearchModal " + i, m.mSearchModal, "window/Scroll View/Viewport/Content/SearchItem" + (i + 1) + "/Button");
+			m.mSearchModal.transform.Find("window/Scroll View/Viewport/Content/SearchItem" + (i + 1)).gameObject.SetActive(false);
+		}
+		m.mSearchSelectNotModal = Dialog("mSearchSelectNotModal", root, "YesButton2");
+		Wire("MainManager.OnClick_SearchSelectNotModal 1", m.mSearchSelectNotModal, "window/YesButton2");
 		// The question: its yes/no buttons and its input dialog start hidden; the field shows what is typed
 		// in InputText, and the send button (mQuestionYesButtom) sits in the dialog's window.
 		m.mQuestionObj = Content("mQuestionObj", root);

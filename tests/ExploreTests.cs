@@ -14,21 +14,18 @@ public class ExploreTests : IDisposable
 	static SakanaParam Fish { get { return SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[GameRun.Player.mFishID]; } }
 	static StaminaTime Stamina { get { return SingletonMonoBehaviour<StaminaTime>.Instance; } }
 
-	/// <summary>A player in main with the first beach open, its tutorial image seen and the first trip made.</summary>
-	void ToMainWithABeach()
+	/// <summary>A player back in main from a save with the first beach bought (the exploration button open), and unless
+	/// it is the first trip, its tutorial image seen and the first trip made.</summary>
+	void ToMainWithABeach(bool firstTrip = false)
 	{
-		mRun.ToMain();
-		GameRun.Player.mFishMarineAreaData = 1;
-		GameRun.Player.mTutorialFlags[4] = 1;
-		GameRun.Player.mTutorialFlags[5] = 1;
+		mRun.ToMain(p => { p.mFishMarineAreaData = 1; p.mTutorialFlags[3] = 1; if (!firstTrip) p.mTutorialFlags[4] = p.mTutorialFlags[5] = 1; });
 	}
 
 	[Fact]
 	public void ATripThatSucceedsGrowsTheFishInMainAndGivesTheBeachsPoints()
 	{
-		mRun.ToMain();
+		ToMainWithABeach(true);
 		PlayerSaveData p = GameRun.Player;
-		p.mFishMarineAreaData = 1;
 		int size = p.mFishSize, points = p.GetUonoePoint();
 		mRun.Do("tap MainManager.OnClick 0", "tap MainManager.OnClick_TutorialModal 0");
 		Assert.Equal(1, p.mTutorialFlags[4]);

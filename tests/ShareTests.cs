@@ -12,13 +12,12 @@ public class ShareTests : IDisposable
 	static string Msg(int id) { return GameRun.Global.GetMessage(id).Replace("\n", " / "); }
 	static int Bonus { get { return SingletonMonoBehaviour<GlobalResource>.Instance.SpecifiedValue.revue_get_point; } }
 
-	/// <summary>A new player (the invitation still closed) back in main from the first trip (the first beach open), where the review prompt shows.</summary>
+	/// <summary>A new player (the invitation still closed) with the first beach bought, back in main from the first trip, where the review prompt shows.</summary>
 	void ReturnFromTheFirstTrip()
 	{
-		mRun.ToMain();
+		mRun.ToMain(p => { p.mFishMarineAreaData = 1; p.mTutorialFlags[3] = 1; });
 		mRun.Do("tap MainManager.OnClick_communication");
 		Assert.DoesNotContain("mSNSModal", Commands.Show());
-		GameRun.Player.mFishMarineAreaData = 1;
 		mRun.Do("tap MainManager.OnClick 0", "tap MainManager.OnClick_TutorialModal 0", "tap MainManager.OnClick_SearchModal 0",
 			"tap MainManager.OnClick_SearchSelectModal 0", "wait 2", "tap SearchManager.OnMessageBoardClick", "wait 20",
 			"tap SearchManager.OnMessageBoardClick", "wait 2", "tap MainManager.OnClick_ParamEndModal 1", "tap MainManager.OnClick_GetPointModal 0");
