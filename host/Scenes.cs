@@ -180,8 +180,9 @@ public static class Scenes
 		m.mSearchModal = Dialog("mSearchModal", root);
 		for (int i = 0; i < SingletonMonoBehaviour<GlobalResource>.Instance.MarineArea.Length; i++)
 		{
-			Wire("MainManager.OnClick_SearchModal " + i, m.mSearchModal, "window/Scroll View/Viewport/Content/SearchItem" + (i + 1) + "/Button");
-			m.mSearchModal.transform.Find("window/Scroll View/Viewport/Content/SearchItem" + (i + 1)).gameObject.SetActive(false);
+			string item = "window/Scroll View/Viewport/Content/SearchItem" + (i + 1);
+			Wire("MainManager.OnClick_SearchModal " + i, m.mSearchModal, item + "/Button");
+			m.mSearchModal.transform.Find(item).gameObject.SetActive(false);
 		}
 		m.mSearchSelectNotModal = Dialog("mSearchSelectNotModal", root, "YesButton2");
 		Wire("MainManager.OnClick_SearchSelectNotModal 1", m.mSearchSelectNotModal, "window/YesButton2");

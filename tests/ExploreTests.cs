@@ -14,17 +14,10 @@ public class ExploreTests : IDisposable
 	static SakanaParam Fish { get { return SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[GameRun.Player.mFishID]; } }
 	static StaminaTime Stamina { get { return SingletonMonoBehaviour<StaminaTime>.Instance; } }
 
-	/// <summary>A player back in main from a save with the first beach bought (the exploration button open), and unless
-	/// it is the first trip, its tutorial image seen and the first trip made.</summary>
-	void ToMainWithABeach(bool firstTrip = false)
-	{
-		mRun.ToMain(p => { p.mFishMarineAreaData = 1; p.mTutorialFlags[3] = 1; if (!firstTrip) p.mTutorialFlags[4] = p.mTutorialFlags[5] = 1; });
-	}
-
 	[Fact]
 	public void ATripThatSucceedsGrowsTheFishInMainAndGivesTheBeachsPoints()
 	{
-		ToMainWithABeach(true);
+		mRun.ToMainWithABeach(true);
 		PlayerSaveData p = GameRun.Player;
 		int size = p.mFishSize, points = p.GetUonoePoint();
 		mRun.Do("tap MainManager.OnClick 0", "tap MainManager.OnClick_TutorialModal 0");
@@ -58,7 +51,7 @@ public class ExploreTests : IDisposable
 	[Fact]
 	public void AFailedTripRefusesAnUnpaidRetryAndOnceAcceptedStartsANewGeneration()
 	{
-		ToMainWithABeach();
+		mRun.ToMainWithABeach();
 		PlayerSaveData p = GameRun.Player;
 		int generation = p.mFishSedai, points = p.GetUonoePoint(), lost = Fish.criteriauppoint;
 		mRun.Do("tap MainManager.OnClick 0", "tap MainManager.OnClick_SearchModal 0");
@@ -89,7 +82,7 @@ public class ExploreTests : IDisposable
 	[Fact]
 	public void ATripInterruptedByARestartIsReplayedAndAPaidRetryTurnsItIntoASuccess()
 	{
-		ToMainWithABeach();
+		mRun.ToMainWithABeach();
 		PlayerSaveData p = GameRun.Player;
 		p.mTutorialFlags[6] = 1;
 		p.mExplorationFlag = 2;	// the trip had failed when the game was closed
@@ -116,7 +109,7 @@ public class ExploreTests : IDisposable
 	[Fact]
 	public void OutOfStaminaTheRefillIsRefusedUnpaidAndARewardVideoGivesAPoint()
 	{
-		ToMainWithABeach();
+		mRun.ToMainWithABeach();
 		Stamina.nowStaminaValue = 0;
 		mRun.Do("tap MainManager.OnClick 0", "tap MainManager.OnClick_SearchModal 0");
 		Assert.Contains(Msg(29), Commands.Show());

@@ -82,6 +82,13 @@ public class GameRun : IDisposable
 		Assert.Equal("main", Engine.SceneName);
 	}
 
+	/// <summary>ToMain from a save with the first beach bought (the exploration button open), and unless it is the
+	/// first trip, its tutorial image seen and the first trip made.</summary>
+	public void ToMainWithABeach(bool firstTrip = false)
+	{
+		ToMain(p => { p.mFishMarineAreaData = 1; p.mTutorialFlags[3] = 1; if (!firstTrip) p.mTutorialFlags[4] = p.mTutorialFlags[5] = 1; });
+	}
+
 	public void Dispose()
 	{
 		Debug.Logged -= Log.Add;

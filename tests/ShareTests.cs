@@ -15,7 +15,7 @@ public class ShareTests : IDisposable
 	/// <summary>A new player (the invitation still closed) with the first beach bought, back in main from the first trip, where the review prompt shows.</summary>
 	void ReturnFromTheFirstTrip()
 	{
-		mRun.ToMain(p => { p.mFishMarineAreaData = 1; p.mTutorialFlags[3] = 1; });
+		mRun.ToMainWithABeach(true);
 		mRun.Do("tap MainManager.OnClick_communication");
 		Assert.DoesNotContain("mSNSModal", Commands.Show());
 		mRun.Do("tap MainManager.OnClick 0", "tap MainManager.OnClick_TutorialModal 0", "tap MainManager.OnClick_SearchModal 0",
