@@ -184,7 +184,7 @@ public class Configuration : MonoBehaviour {
 			}
 		}
 		//Androidの戻るボタンの処理
-		if (Application.platform == RuntimePlatform.Android && Input.GetKey (KeyCode.Escape)) {
+		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown (KeyCode.Escape)) {
 			if (mConfigurationID == eConfigurationID.Main && !mPointerDown) {
 				//--復帰--
 				mPointerDown = true;

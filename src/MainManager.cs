@@ -717,7 +717,7 @@ public class MainManager : MonoBehaviour
 		{
 			if ( Application.platform == RuntimePlatform.Android )
 			{
-				if ( Input.GetKey(KeyCode.Escape) )
+				if ( Input.GetKeyDown(KeyCode.Escape) )
 				{
 					if ( !SingletonMonoBehaviour<GlobalManager>.Instance.inputBack )
 					{

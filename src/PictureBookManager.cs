@@ -251,7 +251,7 @@ public class PictureBookManager : MonoBehaviour
 		    // The Back key is read after the reset above, so the close request it sets is handled
 		    // on the next frame. In Main it leaves the screen. In the two input states it closes
 		    // the open popup. Other states ignore it.
-		    if (Input.GetKey(KeyCode.Escape))
+		    if (Input.GetKeyDown(KeyCode.Escape))
 			{
 				if (mPictureBookManagerID == ePictureBookManagerID.Main)
 				{

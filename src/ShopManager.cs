@@ -428,9 +428,9 @@ bool mPointerDown;
 			break;
 		}
 		
-		// GetKey is true on every frame the key is held. That is why Main only sets the flag,
-		// which is consumed below.
-		if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+		// GetKeyDown is true only in the frame the key goes down, so a key still held when a window
+		// has closed does not leave the shop. Main only sets the flag, which is consumed below.
+		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
 		{	
 			if(mShopManagerID == eShopManagerID.Main)
 			{

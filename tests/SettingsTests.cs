@@ -10,6 +10,13 @@ public class SettingsTests : IDisposable
 	void Open(string scene) { Engine.LoadScene(scene); mRun.Do("wait 1"); }
 	static bool MusicPlays { get { return SingletonMonoBehaviour<SoundManager>.Instance.GetComponent<AudioSource>().isPlaying; } }
 
+	/// <summary>Holds the Back key down for a game second, as a slow press does, then lets a second pass.</summary>
+	static void HoldBack()
+	{
+		for (int i = 0; i < 30; i++) { Input.PressBack(); Engine.Frame(); }
+		Engine.Run(1f);
+	}
+
 	[Fact]
 	public void SoundTurnedOffIsSavedOnLeavingAndStillOffAfterARestart()
 	{
@@ -75,11 +82,19 @@ public class SettingsTests : IDisposable
 		Open("picturebook");
 		mRun.Do("tap PictureBookManager.OnClickIcon 0", "back");
 		Assert.False(UnityEngine.Object.FindObjectOfType<PictureBookManager>().mPictureBookInfModal.activeSelf);
+		mRun.Do("tap PictureBookManager.OnClickIcon 0");
+		HoldBack();	// still held once the popup has closed, the key does not also leave
+		Assert.False(UnityEngine.Object.FindObjectOfType<PictureBookManager>().mPictureBookInfModal.activeSelf);
+		Assert.Equal("picturebook", Engine.SceneName);
 		mRun.Do("back", "wait 1");
 		Assert.Equal("main", Engine.SceneName);
 		Open("configuration");
 		mRun.Do("tap Configuration.ToggleButton 3", "back");
 		Assert.DoesNotContain("textwin", Commands.Show());
+		mRun.Do("tap Configuration.ToggleButton 3");
+		HoldBack();
+		Assert.DoesNotContain("textwin", Commands.Show());
+		Assert.Equal("configuration", Engine.SceneName);
 		mRun.Do("back", "wait 1");
 		Assert.Equal("main", Engine.SceneName);
 		Assert.DoesNotContain("mAppEndModal", Commands.Show());

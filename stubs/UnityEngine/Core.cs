@@ -85,15 +85,17 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static bool sBack, sMouse;
-		/// <summary>The phone's Back key, held for one frame.</summary>
+		static bool sBack, sWasBack, sMouse;
+		/// <summary>The phone's Back key, held for one frame; pressed again in the next frame, it is still held.</summary>
 		public static void PressBack() { sBack = true; }
 		/// <summary>The pointer held down (or released).</summary>
 		public static void HoldPointer(bool down) { sMouse = down; }
 		public static bool GetKey(KeyCode key) { return key == KeyCode.Escape && sBack; }
+		/// <summary>Only in the first frame that the key is held.</summary>
+		public static bool GetKeyDown(KeyCode key) { return GetKey(key) && !sWasBack; }
 		public static bool GetMouseButton(int button) { return button == 0 && sMouse; }
-		internal static void EndFrame() { sBack = false; }
-		internal static void Reset() { sBack = sMouse = false; }
+		internal static void EndFrame() { sWasBack = sBack; sBack = false; }
+		internal static void Reset() { sBack = sWasBack = sMouse = false; }
 	}
 
 	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
