@@ -67,9 +67,9 @@ public class AdfriTime : SingletonMonoBehaviour<AdfriTime> {
 			return ;
 		}
 		//回復時間を越えたら１回復する
-		if(restAdfriTime == 0)
+		if(restAdfriTime <= 0)
 		{
-			// A point is added only in a frame where the timer is exactly 0.
+			// Also below 0: Start's first tick can take a timer that the catch-up left at 0 to -1.
 			nowAdfriValue++;
 			restAdfriTime = recoveryTimePerAdfri;
 			return ;
@@ -144,6 +144,8 @@ public class AdfriTime : SingletonMonoBehaviour<AdfriTime> {
 				//経過時間がなくなるまで続けます
 				if(spendtime <= 0)
 				{
+					// Away exactly the remaining time: the point has just come, and a whole period is left.
+					restAdfriTime = recoveryTimePerAdfri;
 					break;
 				}
 				// 経過時間を初期化

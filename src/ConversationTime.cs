@@ -66,9 +66,9 @@ public class ConversationTime : SingletonMonoBehaviour<ConversationTime> {
 			return ;
 		}
 		//回復時間を越えたら１回復する
-		if(restConversationTime == 0)
+		if(restConversationTime <= 0)
 		{
-			// Recovery happens only in a frame where the timer is exactly 0.
+			// Also below 0: Start's first tick can take a timer that the catch-up left at 0 to -1.
 			nowConversationValue++;
 			restConversationTime = recoveryTimePerConversation;
 			return ;
@@ -122,6 +122,8 @@ public class ConversationTime : SingletonMonoBehaviour<ConversationTime> {
 				//経過時間がなくなるまで続けます
 				if(spendtime <= 0)
 				{
+					// Away exactly the remaining time: the point has just come, and a whole period is left.
+					restConversationTime = recoveryTimePerConversation;
 					break;
 				}
 				// 経過時間を初期化

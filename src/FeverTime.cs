@@ -68,7 +68,8 @@ public class FeverTime : SingletonMonoBehaviour<FeverTime>
 			restFeverTime = recoveryTimePerFever;
 			return;
 		}
-		if( restFeverTime == 0 )
+		// Also below 0: Start's first tick can take a timer that the catch-up left at 0 to -1.
+		if( restFeverTime <= 0 )
 		{
 			nowFeverValue ++;
 			restFeverTime = recoveryTimePerFever;
@@ -144,6 +145,8 @@ public class FeverTime : SingletonMonoBehaviour<FeverTime>
 			{
 				if( T_sec_m <= 0 )
 				{
+					// Away exactly the remaining time: the point has just come, and a whole period is left.
+					restFeverTime = recoveryTimePerFever;
 					break;
 				}
 			

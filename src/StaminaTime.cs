@@ -43,9 +43,8 @@ public class StaminaTime : SingletonMonoBehaviour<StaminaTime> {
 			return;
 		}
 
-		// Only an exact zero triggers recovery; both methods run in Update, well inside each
-		// one-second tick.
-		if(restStaminaTime == 0){
+		// Also below 0: Start's first tick can take a timer that the catch-up left at 0 to -1.
+		if(restStaminaTime <= 0){
 			nowStaminaValue ++;
 			restStaminaTime = recoveryTimePerStamina;
 			return;
@@ -105,6 +104,8 @@ public class StaminaTime : SingletonMonoBehaviour<StaminaTime> {
 				ms -= restStaminaTime;
 				while(true) {
 					if(ms <= 0){
+						// Away exactly the remaining time: the point has just come, and a whole interval is left.
+						restStaminaTime = recoveryTimePerStamina;
 						break;
 					}
 					ms -= recoveryTimePerStamina;

@@ -94,6 +94,14 @@ public class TimerTests : IDisposable
 		Away(3600, LastTimes);
 		mRun.ToTitle();
 		Assert.Equal((3, 1), (Stamina.nowStaminaValue, Fever.nowFeverValue));
+
+		// Away 50 s and a whole 120 s period: one point at 50 s, the next just due at the restart.
+		PlayerPrefs.SetInt("ConversationNSV", 1);
+		PlayerPrefs.SetInt("ConversationRST", 50);
+		for (int second = DateTime.Now.Second; second == DateTime.Now.Second; ) System.Threading.Thread.Sleep(1);	// saved times keep whole seconds
+		Away(170, "Conversationlasttime");
+		mRun.ToTitle();
+		Assert.Equal(3, Talk.nowConversationValue);
 	}
 
 	[Fact]
