@@ -170,7 +170,7 @@ public abstract class JsonParamBase {
 	 * @warning	この関数を直接呼ばないでください
 	 */
 	protected static bool setObjects(ref object[] dat, System.Type t, JsonList entry, int num_results) {
-		return setObjects(ref dat, t, entry, num_results, null);
+		return setObjects(ref dat, t, entry, num_results, t.GetFields(BindFlag));
 	}
 	/// <summary>
 	/// Creates one instance of t per row and sets each field from the row. Always returns true; a
@@ -232,7 +232,8 @@ public abstract class JsonParamBase {
 						// buf is reused across the fields of a row; the array copy below reads
 						// what this call just filled.
 						isSucceed = parce_basic(ref buf, memtype, table);
-						xx = buf;
+						// A field that holds one row, not an array, takes the table's first row.
+						xx = member.FieldType.IsArray ? (object)buf : buf?.FirstOrDefault();
 
 					}
 					

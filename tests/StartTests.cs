@@ -51,7 +51,13 @@ public class StartTests : IDisposable
 		string explore = GameRun.Global.GetMessage(28);
 		Assert.DoesNotContain("<explorenum>", explore);
 		Assert.Contains("3", explore);
+
+		// A nested table fills a field of one row with its first row, and an array field with them all.
+		Assert.True(JsonParamBase.parce_basic(out Nested[] rows, "{\"t\":[{\"id\":1,\"one\":[{\"id\":2}],\"many\":[{\"id\":3},{\"id\":4}]}]}", "t"));
+		Assert.Equal((2, 4), (rows[0].one.id, rows[0].many[1].id));
 	}
+
+	public class Nested : JsonParamBase { public int id; public Nested one; public Nested[] many; }
 
 	[Fact]
 	public void TheSaveSurvivesARestartAndABrokenSaveIsRefused()
