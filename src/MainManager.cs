@@ -3776,10 +3776,11 @@ public class MainManager : MonoBehaviour
 				break;
 			}
 		}
-		if ( mBufFlag )
+		// mFoodIndexEnd only grows within one run. The last slot stays -1 for the look one past
+		// the current bite, so a tap that finds no other slot free is dropped, and that food can be
+		// slid over again after the run. Slots already queued are skipped.
+		if ( mBufFlag && mFoodIndexEnd < MAX_FOOD_BUF - 1 )
 		{
-			// mFoodIndexEnd grows without bound, so more than 40 taps in one run go past the
-			// buffer. Slots already queued are skipped.
 			mFoodBuf[ mFoodIndexEnd ] = no;
 			mFoodIndexEnd++;
 			// The first tap starts the fish only when it is idle; later taps just queue.

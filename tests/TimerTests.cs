@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class TimerTests : IDisposable
@@ -50,6 +51,30 @@ public class TimerTests : IDisposable
 		Assert.Equal(saved, GameRun.Player.mFoodBufFlags.Take(saved.Length));
 		Assert.All(GameRun.Global.FoodObjData.Where(o => o != null), o => Assert.InRange(o.mListID, 0, 13));
 		Assert.True(GameRun.Player.mFishSize >= 2 * size - before);
+	}
+
+	[Fact]
+	public void ALongFeverFedWithoutARestEatsPastWhatItsFoodQueueHolds()
+	{
+		mRun.ToMain(p => { p.mFishID = 17; p.mFishRunkID = 7; p.mFishSize = 100; });	// a fish far from its next size
+		SingletonMonoBehaviour<GlobalResource>.Instance.SpecifiedValue.fever_time = 60000;	// a minute: more bites than the queue holds
+		mRun.Do("pause");
+		Away(3600, "Feverlasttime");
+		mRun.Do("resume", "wait 5", "tap MainManager.OnClick_Fever");
+		int size = GameRun.Player.mFishSize;
+		// Every frame the finger passes over every food, as the refilling fever food comes.
+		for (int frame = 0; frame < 50 * 30; frame++)
+		{
+			foreach (EventTrigger food in Engine.Live.Where(g => g.activeInHierarchy && g.name == "food(Clone)").SelectMany(g => g.Components.OfType<EventTrigger>()).ToArray())
+			{
+				Input.HoldPointer(true);
+				food.OnPointerEnter(new PointerEventData());
+			}
+			Input.HoldPointer(false);
+			Engine.Frame();
+		}
+		Assert.True(GameRun.Player.mFishSize - size > 40 * 5);	// more than 40 bites of 0.5 cm
+		Assert.DoesNotContain(mRun.Log, l => l.StartsWith("[error]"));
 	}
 
 	[Fact]
