@@ -266,6 +266,9 @@ public static class Scenes
 		}
 		m.mPictureBookInfModal = Content("mPictureBookInfModal", m.gameObject);
 		GameObject window = m.mPictureBookInfModal.transform.Find("window").gameObject;
+		// The pager scrolls the popup's content, whose pages are the two pictures the game fills.
+		m.mPageScrollRect = window.transform.Find("Scroll View").gameObject.AddComponent<PageScrollRect>();
+		m.mPageScrollRect.content = (RectTransform)window.transform.Find("Scroll View/Viewport/Content");
 		m.mArrowRight = Content("mArrowRight", window);
 		Commands.Wired["PictureBookManager.OnClickPictureBookInfModalPage 1"] = m.mArrowRight.AddComponent<UnityEngine.UI.Button>();
 		m.mArrowLeft = Content("mArrowLeft", window);

@@ -39,20 +39,23 @@ public class PageScrollRect : ScrollRect
         StopMovement();
 
         // 最も近いページを取得
-        int page = Mathf.RoundToInt(content.anchoredPosition.x / pageWidth);
+        // Page n sits at -n * pageWidth, as SetPage places it.
+        int page = Mathf.RoundToInt(-content.anchoredPosition.x / pageWidth);
 
         // 現在のページのまま→簡単にフリックが出来るように
         if (page == prevPageIndex)
         {
-            // A flick of at least 5 units in the last frame moves one page in the drag direction
-            // even if the page has not changed.
+            // A flick of at least 5 units in the last frame moves one page even if the page has
+            // not changed: a drag to the left shows the next page.
             if (Mathf.Abs(eventData.delta.x) >= 5.0f)
-                page += (int)Mathf.Sign(eventData.delta.x);
+                page -= (int)Mathf.Sign(eventData.delta.x);
         }
+        // Only the pages the content holds, one a child.
+        page = Mathf.Clamp(page, 0, content.childCount - 1);
 		
 		// スクロールビュー位置を設定
         float to = page * pageWidth;
-		content.anchoredPosition = new Vector2(to, content.anchoredPosition.y);
+		content.anchoredPosition = new Vector2(-to, content.anchoredPosition.y);
         prevPageIndex = page;
 
 

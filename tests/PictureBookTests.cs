@@ -33,6 +33,14 @@ public class PictureBookTests : IDisposable
 		mRun.Do("tap PictureBookManager.OnClickPictureBookInfModalPage 1");
 		Assert.Equal(1, Book.mPageScrollRect.GetPage());
 		Assert.Contains("window/mArrowLeft", Commands.Show());
+		// A short drag keeps the page, a flick past either end stays there, one back turns to page 0.
+		foreach ((float flick, int page) in new[] { (2f, 1), (-10f, 1), (10f, 0), (10f, 0) })
+		{
+			Book.mPageScrollRect.OnEndDrag(new UnityEngine.EventSystems.PointerEventData { delta = new Vector2(flick, 0) });
+			Assert.Equal(page, Book.mPageScrollRect.GetPage());
+			Assert.Equal(-page * 100f, Book.mPageScrollRect.content.anchoredPosition.x);
+		}
+		Assert.Contains("window/mArrowRight", Commands.Show());
 
 		mRun.Do("tap PictureBookManager.OnClickPictureBookInfModal");
 		Assert.False(Book.mPictureBookInfModal.activeSelf);

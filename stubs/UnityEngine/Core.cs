@@ -44,6 +44,7 @@ namespace UnityEngine
 	public struct Mathf
 	{
 		public static float Abs(float f) { return Math.Abs(f); }
+		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }

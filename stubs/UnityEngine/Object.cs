@@ -126,6 +126,7 @@ namespace UnityEngine
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
 		public Transform parent { get { return mParent; } }
+		public int childCount { get { return mChildren.Count; } }
 
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
