@@ -97,6 +97,8 @@ public class asfuriManager : SingletonMonoBehaviour< asfuriManager >{
 		isError	= false;
 		isErooCount	= 0;
 		isEndDouga = false;
+		// Each video earns its own reward: only its own OK sets this again.
+		isincentiveFlag = false;
 		StartCoroutine( StartMovie() );
 	}
 

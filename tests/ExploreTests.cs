@@ -120,5 +120,14 @@ public class ExploreTests : IDisposable
 		Assert.Equal(1, Stamina.nowStaminaValue);
 		Assert.Equal(0, SingletonMonoBehaviour<AdfriTime>.Instance.nowAdfriValue);
 		Assert.Contains(Msg(28), Commands.Show());
+
+		// The next video, closed before its end, gives nothing.
+		Stamina.nowStaminaValue = 0;
+		SingletonMonoBehaviour<AdfriTime>.Instance.nowAdfriValue = 1;
+		mRun.Do("tap MainManager.OnClick_SearchModal 0", "tap MainManager.OnClick_SearchSelectNotModal 1");
+		SingletonMonoBehaviour<asfuriManager>.Instance.MovieRewardCallback(new System.Collections.ArrayList { (int)AdfurikunMovieRewardUtility.ADF_MovieStatus.CLOSE });
+		mRun.Do("wait 4");
+		Assert.Equal(0, Stamina.nowStaminaValue);
+		Assert.Equal(1, SingletonMonoBehaviour<AdfriTime>.Instance.nowAdfriValue);
 	}
 }
