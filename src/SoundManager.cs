@@ -91,8 +91,9 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 	//  BGMを再生
 	public void PlayBgm(eBGMID bgm){
 		// Recorded even while sound is off, so resBgm can later restart the track that should be
-		// playing.
-		if( mNowPlay == bgm )
+		// playing. The same track is left alone only while it plays, so after sound is turned
+		// back on it starts.
+		if( mNowPlay == bgm && mAudioBgm.isPlaying )
 			return;
 		mNowPlay = bgm;
 		
@@ -127,8 +128,10 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 		if( mSe[(int)se] == null ){
 			mSe[(int)se] = Instantiate( Resources.Load<AudioClip>(_se[(int)se] ) )as AudioClip;
 		}
-		mAudioSe.loop = false;
-		// PlayOneShot lets effects overlap and leaves any looped clip set by PlayLoopSe in place.
+		if( !mAudioSe.isPlaying )
+			mAudioSe.loop = false;
+		// PlayOneShot lets effects overlap and leaves any looped clip set by PlayLoopSe in place,
+		// still looping while it plays.
 		mAudioSe.PlayOneShot( mSe[(int)se] );
 	}
 	public void PlayLoopSe(eSEID se){
@@ -153,7 +156,9 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 	//	bgm再生
 	public void resBgm(){
 		
-		// mNowPlay is None (-1) after StopBgm, so calling this then indexes out of range.
+		// mNowPlay is None (-1) after StopBgm and before any PlayBgm: there is nothing to resume.
+		if( mNowPlay == eBGMID.None )
+			return;
 		if( mBgm[(int)mNowPlay] == null ){
 			mBgm[(int)mNowPlay] = Instantiate( Resources.Load<AudioClip>(_bgm[(int)mNowPlay] ) )as AudioClip;
 		}

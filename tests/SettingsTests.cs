@@ -37,6 +37,14 @@ public class SettingsTests : IDisposable
 		Assert.Contains("mSoundOnOffObjct/Off\n", Commands.Show());
 		mRun.Do("tap Configuration.OnOffButton 0");
 		Assert.True(MusicPlays);
+
+		// A track asked for while sound is off plays when it is asked for again with sound on.
+		SoundManager sound = SingletonMonoBehaviour<SoundManager>.Instance;
+		mRun.Do("tap Configuration.OnOffButton 0");
+		sound.PlayBgm(SoundManager.eBGMID.bgm_explore);
+		sound.SetPlaySoundFlag(true);
+		sound.PlayBgm(SoundManager.eBGMID.bgm_explore);
+		Assert.True(MusicPlays);
 	}
 
 	[Fact]
