@@ -3643,6 +3643,11 @@ public class MainManager : MonoBehaviour
 							}
 							colorData = string.Empty;
 							mBoodMessg[ mBoodIndexMax ] += colond;
+							// The closing tag can end the text, as when a line ends on a placeholder.
+							if ( nowPoint >= data.Length )
+							{
+								break;
+							}
 							if ( data[ nowPoint ] == '\n' )
 							{
 								mozi = 16;

@@ -28,6 +28,12 @@ public class TalkTests : IDisposable
 		for (int i = 0; i < 5 && Board() != ""; i++) mRun.Do("tap MainManager.OnMessageBoardClick");
 		Assert.Equal("", Board());
 
+		// A talk that ends on its word ends on the word's closing colour tag.
+		foreach (Resource.ChatbotTalk talk in SingletonMonoBehaviour<GlobalResource>.Instance.GetChatbotTalk(GameRun.Player.mFishID + 1, 0)) talk.question = "きょうは<0>";
+		mRun.Do("tap MainManager.OnClick_recommended");
+		Assert.Matches("きょうは<color=(red|blue)>(じぶん|なかま)</color>$", Board());
+		for (int i = 0; i < 5 && Board() != ""; i++) mRun.Do("tap MainManager.OnMessageBoardClick");
+
 		SingletonMonoBehaviour<ConversationTime>.Instance.nowConversationValue = 0;
 		mRun.Do("tap MainManager.OnClick_recommended");
 		Assert.Contains(GameRun.Global.GetMessage(54).Replace("\n", " / "), Board());
