@@ -48,11 +48,13 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		}
 
 		SceneManager.LoadScene(scene, LoadSceneMode.Single);
+		isFading = true;
+		// The scene is loaded in the next frame; only then is its own EventSystem there.
+		yield return 0;
 
 		eventSystem = FindObjectOfType<EventSystem>();
 		eventSystem.enabled = false;
 
-		isFading = true;
 		Fader.instance.BlackIn(0.5f);
 		while( isFading )
 		{

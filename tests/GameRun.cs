@@ -62,11 +62,13 @@ public class GameRun : IDisposable
 		Assert.Contains("slide  food(Clone)", Commands.Show());
 	}
 
-	/// <summary>In main: slides over food, and pages the message board while it shows, until `show` holds that text.</summary>
+	/// <summary>In main: slides over food, and pages the message board while it shows (closing the tutorial
+	/// image of a talk the idle fish starts), until `show` holds that text.</summary>
 	public void FeedUntil(string shown)
 	{
 		for (int i = 0; i < 80 && !Commands.Show().Contains(shown); i++)
-			Do(Commands.Show().Contains("button MainManager/mMessageBoard\n") ? "tap MainManager.OnMessageBoardClick" : "slide food(Clone)", "wait 2");
+			Do(Commands.Show().Contains("mTutorialModal/window/CloseButton") ? "tap MainManager.OnClick_TutorialModal 0"
+				: Commands.Show().Contains("button MainManager/mMessageBoard\n") ? "tap MainManager.OnMessageBoardClick" : "slide food(Clone)", "wait 2");
 		Assert.Contains(shown, Commands.Show());
 	}
 
