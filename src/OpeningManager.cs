@@ -228,7 +228,8 @@ public class OpeningManager : MonoBehaviour
 		}
 		else if(mStep == 10)
 		{
-			if(mSakanaMove.GetMoveEnd() == true)
+			// As in step 1, false means the move has finished.
+			if(mSakanaMove.GetMoveEnd() == false)
 			{
 				mStep = 11;
 				// After a skip the tap handler below has already loaded the main scene, so it is

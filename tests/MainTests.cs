@@ -19,7 +19,7 @@ public class MainTests : IDisposable
 		mRun.Do("tap TitleManager.pointerdown", "tap OpeningManager.pointerdown", "wait 8");
 		Assert.Equal("opening", Engine.SceneName);
 		Assert.Contains("mSCTextObj: " + GameRun.Global.GetMessage(10001).Replace("\n", " / "), Commands.Show());
-		mRun.Do("tap OpeningManager.UpDownButoon 10", "wait 3");
+		mRun.Do("tap OpeningManager.UpDownButoon 10", "wait 5");
 		Assert.Equal("main", Engine.SceneName);
 	}
 
