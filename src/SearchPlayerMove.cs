@@ -42,6 +42,8 @@ public class SearchPlayerMove : MonoBehaviour
 		gameObject.transform.localPosition = new Vector3 (mX [0], mY [0], 0);
 		mMoveFlag = true;
 		IsEnd = false;
+		// A move still running stops, so only the new one places the object and sets IsEnd.
+		StopAllCoroutines();
 		StartCoroutine(Move());
 	}
 

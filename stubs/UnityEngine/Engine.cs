@@ -333,6 +333,8 @@ namespace UnityEngine
 			c.mDone = true;
 		}
 
+		internal static void StopRoutines(MonoBehaviour owner) { foreach (Coroutine c in sRoutines) if (c.mOwner == owner) c.mDone = true; }
+
 		internal static void Schedule(MonoBehaviour owner, string method, float time) { sInvokes.Add((owner, method, Time.time + time)); }
 
 		// ---- the frame ----

@@ -199,6 +199,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool mStarted;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
+		public void StopAllCoroutines() { Engine.StopRoutines(this); }
 		public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, time); }
 	}
 }
