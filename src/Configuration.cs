@@ -133,6 +133,7 @@ public class Configuration : MonoBehaviour {
 			// The Android back key also closes the dialog.
 			if (mModlInput != -1 ||
 				(Application.platform == RuntimePlatform.Android && Input.GetKey (KeyCode.Escape))) {
+				TitleErrorModal.transform.Find ("window").GetComponent<Tween> ().Scale (false);
 				mConfigurationID = eConfigurationID.CloseModal;
 			}
 			//-----フォームを閉じる-----

@@ -90,6 +90,7 @@ public class TitleManager : MonoBehaviour
 			// Either a tap or Android back closes the notice. Both lead to the search scene.
 			if(mPointerDown == true || (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape)))
 			{
+				TitleErrorModal.transform.Find("window").GetComponent<Tween>().Scale(false);
 				mTitleManagerID = eTitleManagerID.CloseModal;
 			}
 			
