@@ -131,6 +131,7 @@ public class WWWManager : SingletonMonoBehaviour<WWWManager> {
 				Debug.Log("www.error "+ www.error );
 			}
 		} 
+		www.Dispose();
 	}
 
 	private IEnumerator Post(string url, int no , string mes  ){
@@ -144,7 +145,7 @@ public class WWWManager : SingletonMonoBehaviour<WWWManager> {
 		// and escapes in the message stay valid JSON.
 		var jsonText  = JsonMapper.ToJson(new[] { new Dictionary<string, object> { { "attr", no }, { "word", mes } } });
 		
-		byte[] postBytes = System.Text.Encoding.Default.GetBytes(jsonText);  
+		byte[] postBytes = System.Text.Encoding.UTF8.GetBytes(jsonText);  
 		
 		Debug.Log("jsonText [ "+jsonText+" ] ");
 		
@@ -158,6 +159,7 @@ public class WWWManager : SingletonMonoBehaviour<WWWManager> {
 		}
 		if (www.isDone && www.error == null  ) {
 		}
+		www.Dispose();
 	
 	}
 }

@@ -160,7 +160,7 @@ namespace UnityEngine
 
 	/// <summary>A real HTTP request, answered before the constructor returns. GAME_SERVER, where set,
 	/// replaces every URL's scheme and host, so the game reaches only the server stand-in.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient sClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public bool isDone { get; private set; }
@@ -193,6 +193,9 @@ namespace UnityEngine
 			catch (Exception e) { error = e.GetBaseException().Message; }
 			isDone = true;
 		}
+
+		/// <summary>The request was answered and let go of in the constructor: nothing is left to release.</summary>
+		public void Dispose() { }
 
 		public static string EscapeURL(string s, Encoding e) { return System.Web.HttpUtility.UrlEncode(s, e); }
 	}
