@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class FoodChar : MonoBehaviour {
 
-	public AnimationCurve animCurve = AnimationCurve.Linear(1, 1, -1, 0);
+	public AnimationCurve animCurve = AnimationCurve.Linear(0, 0, 1, 1);
 	public float    duration    = 15;      //  移動間隔    
 	Vector3 inPosition;
 
