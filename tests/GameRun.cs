@@ -66,9 +66,13 @@ public class GameRun : IDisposable
 	/// image of a talk the idle fish starts), until `show` holds that text.</summary>
 	public void FeedUntil(string shown)
 	{
-		for (int i = 0; i < 80 && !Commands.Show().Contains(shown); i++)
-			Do(Commands.Show().Contains("mTutorialModal/window/CloseButton") ? "tap MainManager.OnClick_TutorialModal 0"
-				: Commands.Show().Contains("button MainManager/mMessageBoard\n") ? "tap MainManager.OnMessageBoardClick" : "slide food(Clone)", "wait 2");
+		for (int i = 0; i < 80; i++)
+		{
+			string show = Commands.Show();
+			if (show.Contains(shown)) break;
+			Do(show.Contains("mTutorialModal/window/CloseButton") ? "tap MainManager.OnClick_TutorialModal 0"
+				: show.Contains("button MainManager/mMessageBoard\n") ? "tap MainManager.OnMessageBoardClick" : "slide food(Clone)", "wait 2");
+		}
 		Assert.Contains(shown, Commands.Show());
 	}
 
