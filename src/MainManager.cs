@@ -482,15 +482,15 @@ public class MainManager : MonoBehaviour
 	//trueで会話あり
 	public bool SetChatbotTalk()
 	{
-		int GetListCount = 0;
+		int talkval = 0;
 		int no = UnityEngine.Random.Range( 0 , 99 );
 		int probability = 0;
 		//探索会話三人一緒
 		if ( mSearchtFlag == 1 )
 		{
-			GetListCount = 2;
+			talkval = 2;
 		}
-		Resource.ChatbotTalk[] ChatbotTalkdata = SingletonMonoBehaviour<GlobalResource>.Instance.GetChatbotTalk( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID + 1 , GetListCount );
+		Resource.ChatbotTalk[] ChatbotTalkdata = SingletonMonoBehaviour<GlobalResource>.Instance.GetChatbotTalk( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID + 1 , talkval );
 		if ( ChatbotTalkdata == null )
 		{
 			return false;
@@ -498,7 +498,7 @@ public class MainManager : MonoBehaviour
 		for ( int i = 0 ; i < ChatbotTalkdata.Length; i++ )
 		{
 			//探索会話三人一緒
-			if ( GetListCount == 2 )
+			if ( talkval == 2 )
 			{
 				probability += ChatbotTalkdata[i].probability2;
 				// Weighted pick using weights summed in list order. The roll is 0–98, and if the
@@ -789,10 +789,10 @@ public class MainManager : MonoBehaviour
 
 	public void SetSlidervalue()
 	{
-		float a = SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[ SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID ].evolutionnum - GetSakanaSizeF() ;
+		float remaining = SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[ SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID ].evolutionnum - GetSakanaSizeF() ;
 		// The gauge fills toward mSliderMax as the size nears evolutionnum. Size 42.0 against 50
 		// with max 20 gives 12.
-		mSlider.value = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mSliderMax - a ;
+		mSlider.value = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mSliderMax - remaining ;
 	}
 	
 	public void SetaRezaSakanaSize( bool bl )
@@ -862,10 +862,10 @@ public class MainManager : MonoBehaviour
 		else
 		{
 			int sum = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRed + SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlue;
-			mSakanaRed.text = String.Format("{0:F0}" , ((float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRed / (float)sum) * 100) + "%";
-			mSakanaBlue.text = String.Format("{0:F0}" , ((float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlue / (float)sum) * 100) + "%";
-			mSliderRed.value = (float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRed / (float)sum;
-			mSliderBlue.value = (float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlue / (float)sum;
+			mSakanaRed.text = String.Format("{0:F0}" , ((float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRed / sum) * 100) + "%";
+			mSakanaBlue.text = String.Format("{0:F0}" , ((float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlue / sum) * 100) + "%";
+			mSliderRed.value = (float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRed / sum;
+			mSliderBlue.value = (float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlue / sum;
 		}
 	}
 
@@ -875,8 +875,7 @@ public class MainManager : MonoBehaviour
 	//--------------------------------------------
 	public void UpdateFishSize()
 	{
-		float scale = 1f;
-		mPlayer.SetImageScale( scale );
+		mPlayer.SetImageScale( 1f );
 	}
 
 
@@ -938,7 +937,7 @@ public class MainManager : MonoBehaviour
 		{
 			// The red share is rounded to a whole percent before it is compared with PercentageA,
 			// so 49.6% counts as 50.
-			int per = int.Parse( String.Format("{0:F0}" , ((float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRed / (float)sum) * 100) );
+			int per = int.Parse( String.Format("{0:F0}" , ((float)SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRed / sum) * 100) );
 			if ( per >= SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[ SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID ].PercentageA )
 			{
 				colorFlag = true;
@@ -1087,7 +1086,7 @@ public class MainManager : MonoBehaviour
 				mLvUpIndex = 0;
 				// Only a type-1 evolution at rank 7 or higher runs the ending sequence; all other
 				// evolutions use the normal level-up sequence.
-				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID >= 7 && SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mEvolutionType == 1 )
+				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID >= MAX_LV && SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mEvolutionType == 1 )
 				{
 					mManagerID = eMainManagerID.EndLvUp;
 				}
@@ -1397,14 +1396,14 @@ public class MainManager : MonoBehaviour
 			if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] != -1 )
 			{
 				int GetPopFoodNo = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] / 1000 -1;
-				int GetPopFoodNo2 = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] % 1000;
+				int GetPopFoodListID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] % 1000;
 				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.FoodObjData[GetPopFoodNo] == null )
 				{
 					// The old buffer entry packs the slot and food id as (slot + 1) * 1000 +
 					// foodId, so slot 4 with food 12 is stored as 5012. This unpacks it to slot 4
 					// and id 12.
 					SingletonMonoBehaviour<GlobalParameter>.Instance.FoodObjData[ GetPopFoodNo ] = new FoodObj();
-					SingletonMonoBehaviour<GlobalParameter>.Instance.FoodObjData[GetPopFoodNo].mListID = GetPopFoodNo2;
+					SingletonMonoBehaviour<GlobalParameter>.Instance.FoodObjData[GetPopFoodNo].mListID = GetPopFoodListID;
 					SingletonMonoBehaviour<GlobalParameter>.Instance.FoodObjData[GetPopFoodNo].mEventNo = GetPopFoodNo;
 
 					mFoodGameObj[GetPopFoodNo] = CloneFood( mOriginalFoodAnimeObj );
@@ -1443,46 +1442,46 @@ public class MainManager : MonoBehaviour
 			{
 				GameObject.Destroy( mFeverMoveGbj.transform.Find( "FoodRoot" + ( i + 1 ) + "/food" ).gameObject );
 			}
-			int randa = 0;
+			int foodID = 0;
 			if ( i == 1 )
 			{
 				// The fever button shows one red and two blue foods. The food level used is the
 				// lower of the stored food data and the rank.
 				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRedData == 1 )
 				{
-					randa = 14;
+					foodID = 14;
 				}
 				else if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID > SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRedData )
 				{
-					randa = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRedData - 1 + 14;
+					foodID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRedData - 1 + 14;
 				}
 				else
 				{
-					randa = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID -1 + 14;					
+					foodID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID -1 + 14;					
 				}
 			}
 			else
 			{
 				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlueData == 1 )
 				{
-					randa = 21;
+					foodID = 21;
 				}
 				else if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID > SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlueData )
 				{
-					randa = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlueData - 1 + 21;
+					foodID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlueData - 1 + 21;
 				}
 				else
 				{
-					randa = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID -1 + 21;					
+					foodID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID -1 + 21;					
 				}
 			}
-			string fileName1 = string.Format( "tex_esa{0:D3}", ( randa + 1 )  );
+			string fileName = string.Format( "tex_esa{0:D3}", ( foodID + 1 )  );
 			GameObject gb = null;
-			gb = Instantiate( mFoodAnimeImage[randa] ) as GameObject;
+			gb = Instantiate( mFoodAnimeImage[foodID] );
 			gb.name = "food";
 			gb.transform.localPosition = new Vector3( 0 , 0 ,-1 );
 			gb.transform.localScale = new Vector3( 64, 64 , 64 );
-			gb.transform.Find( fileName1 ).transform.GetComponent<SpriteRenderer>().sortingOrder = 109;
+			gb.transform.Find( fileName ).transform.GetComponent<SpriteRenderer>().sortingOrder = 109;
 			gb.transform.SetParent( mFeverMoveGbj.transform.Find( "FoodRoot" + ( i + 1 ) ), false );
 
 		}
@@ -1591,7 +1590,7 @@ public class MainManager : MonoBehaviour
 	//エサをプレイヤーバッファにセット
 	public void SetPopFoodSabe( int no , int charno  )
 	{
-		int ww = -1;
+		int foundIndex = -1;
 		for ( int i = 0 ; i < 30 ; i++ )
 		{
 			if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] == -1 )
@@ -1599,11 +1598,11 @@ public class MainManager : MonoBehaviour
 				// The slot is stored one-based so that no packed value can ever equal the -1 empty
 				// marker. Slot 0 with food 0 is stored as 1000.
 				SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] = ( no + 1 ) * 1000 + charno;
-				ww = i;
+				foundIndex = i;
 				break;
 			}
 		}
-		if ( ww != -1 )
+		if ( foundIndex != -1 )
 		{
 			SingletonMonoBehaviour<GlobalParameter>.Instance.Player.SaveFoodData();
 		}
@@ -1613,7 +1612,7 @@ public class MainManager : MonoBehaviour
 	//エサをプレイヤーバッファから削除
 	public void DeleteFoodSabe( int no  )
 	{
-		int ww = -1;
+		int foundIndex = -1;
 		for ( int i = 0 ; i < 30 ; i++ )
 		{
 			if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] != -1 )
@@ -1623,19 +1622,19 @@ public class MainManager : MonoBehaviour
 				if ( ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] / 1000 ) -1 == no )
 				{
 					SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] = -1;
-					ww = i;
+					foundIndex = i;
 					break;
 				}
 			}
 		}
-		if ( ww != -1 )
+		if ( foundIndex != -1 )
 		{
 			SingletonMonoBehaviour<GlobalParameter>.Instance.Player.SaveFoodData();
 		}
 	}
 	
 	//エサを削除。trueならプレイヤーバッファも削除する。
-	public void DeleteFood( bool bl )
+	public void DeleteFood( bool clearSaveBuffer )
 	{
 		for ( int i = 0; i < 30; i++ )
 		{
@@ -1652,7 +1651,7 @@ public class MainManager : MonoBehaviour
 				SingletonMonoBehaviour<GlobalParameter>.Instance.FoodObjData[i] = null;
 			}
 
-			if ( bl )
+			if ( clearSaveBuffer )
 			{
 				SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFoodBufFlags[i] = -1;
 			}
@@ -1664,7 +1663,7 @@ public class MainManager : MonoBehaviour
 		mFoodIndex = 0;
 		mFoodIndexEnd = 0;
 
-		if ( bl )
+		if ( clearSaveBuffer )
 		{
 			SingletonMonoBehaviour<GlobalParameter>.Instance.Player.SaveFoodData();
 		}
@@ -1799,7 +1798,7 @@ public class MainManager : MonoBehaviour
 	{
 		string fileName = string.Format( "tex_esa{0:D3}", ( ID + 1 )  );
 		GameObject gb = null;
-		gb = Instantiate( cloneobj ) as GameObject;
+		gb = Instantiate( cloneobj );
 		gb.transform.localPosition = new Vector3( 0 , 0 ,-1 );
 		gb.transform.localScale = new Vector3( SingletonMonoBehaviour<GlobalResource>.Instance.FoodParam[ID].size , SingletonMonoBehaviour<GlobalResource>.Instance.FoodParam[ID].size , 1 );
 		gb.transform.Find( fileName ).transform.GetComponent<SpriteRenderer>().sortingOrder = 70;
@@ -1816,45 +1815,45 @@ public class MainManager : MonoBehaviour
 			{
 				GameObject.Destroy( mFaveObjctRoot.transform.Find( "AnimeObjct" + ( i + 1 ) + "/food" ).gameObject );
 			}
-			int randa = 0;
+			int foodID = 0;
 			int randc = UnityEngine.Random.Range( 0, 2 );
 			if ( randc == 0 )
 			{
 				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRedData == 1 )
 				{
-					randa = 14;
+					foodID = 14;
 				}
 				else if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID > SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRedData )
 				{
-					randa = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRedData - 1 + 14;
+					foodID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodRedData - 1 + 14;
 				}
 				else
 				{
-					randa = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID -1 + 14;					
+					foodID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID -1 + 14;					
 				}
 			}
 			else
 			{
 				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlueData == 1 )
 				{
-					randa = 21;
+					foodID = 21;
 				}
 				else if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID > SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlueData )
 				{
-					randa = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlueData - 1 + 21;
+					foodID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishFoodBlueData - 1 + 21;
 				}
 				else
 				{
-					randa = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID -1 + 21;					
+					foodID = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID -1 + 21;					
 				}
 			}
-			string fileName1 = string.Format( "tex_esa{0:D3}", ( randa + 1 )  );
+			string fileName = string.Format( "tex_esa{0:D3}", ( foodID + 1 )  );
 			GameObject gb = null;
-			gb = Instantiate( mFoodAnimeImage[randa] ) as GameObject;
+			gb = Instantiate( mFoodAnimeImage[foodID] );
 			gb.name = "food";
 			gb.transform.localPosition = new Vector3( 0 , 0 ,-1 );
 			gb.transform.localScale = new Vector3( 64, 64 , 1 );
-			gb.transform.Find( fileName1 ).transform.GetComponent<SpriteRenderer>().sortingOrder = 111;
+			gb.transform.Find( fileName ).transform.GetComponent<SpriteRenderer>().sortingOrder = 111;
 			gb.transform.SetParent( mFaveObjctRoot.transform.Find( "AnimeObjct" + ( i + 1 ) ), false );
 
 		}
@@ -1940,7 +1939,7 @@ public class MainManager : MonoBehaviour
 		//7 = エフェクトの待ち
 		//8 = フェードイン開始
 		//9 = フェードイン待ち
-		if ( mLvUpIndex == 0 )
+		if ( mLvUpIndex == (int)eLvUpID.Start )
 		{
 			//メッセージ
 			mPlayer.SetOnLvUpFlag( true );
@@ -1956,51 +1955,51 @@ public class MainManager : MonoBehaviour
 				mBoodIndexMax = 18;
 			}
 			mBoodMain.StartMessag( SingletonMonoBehaviour<GlobalParameter>.Instance.GetMessage( mBoodIndex ) );
-			mLvUpIndex = 1;
-			mLvUpNextIndex = 2;
+			mLvUpIndex = (int)eLvUpID.InputWait;
+			mLvUpNextIndex = (int)eLvUpID.CharMove;
 		}
-		else if ( mLvUpIndex == 2 )
+		else if ( mLvUpIndex == (int)eLvUpID.CharMove )
 		{
-			mLvUpIndex = 3;
+			mLvUpIndex = (int)eLvUpID.CharMoveWait;
 			//メッセージボード閉じる
 			mMessageBoard.SetActive( false );
 			
 			//魚前進
 			mPlayer.StartLvUpMove( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.GetsetPosX() , SingletonMonoBehaviour<GlobalParameter>.Instance.Player.GetsetPosY() );
 		}
-		else if ( mLvUpIndex == 3 )
+		else if ( mLvUpIndex == (int)eLvUpID.CharMoveWait )
 		{
 			//魚前進待ち
 			if ( !mPlayer.GetOnFoodFlag() )
 			{
 				mPlayer.SetIsEndFood( false );
-				mLvUpIndex = 4;
+				mLvUpIndex = (int)eLvUpID.CharBackWork;
 			}
 		}
-		else if ( mLvUpIndex == 4 )
+		else if ( mLvUpIndex == (int)eLvUpID.CharBackWork )
 		{
 			//魚背景表示
 			mPlayerBack.SetActive( true );
 			mPlayerBack.transform.Find( "image" ).gameObject.SetActive( false );
 			mPlayerBack.GetComponent<ColorControl>().StartControl();
-			mLvUpIndex = 5;
+			mLvUpIndex = (int)eLvUpID.CharBackWait;
 		}
-		else if ( mLvUpIndex == 5 )
+		else if ( mLvUpIndex == (int)eLvUpID.CharBackWait )
 		{
 			if ( !mPlayerBack.GetComponent<ColorControl>().IsEnd() )
 			{
-				mLvUpIndex = 6;
+				mLvUpIndex = (int)eLvUpID.LvUpEfectWork;
 			}
 		}
-		else if ( mLvUpIndex == 6 )
+		else if ( mLvUpIndex == (int)eLvUpID.LvUpEfectWork )
 		{
 			//レベルアップ効果音
 			mLvUpObj.SetActive( true );
 			mLvUpObj.GetComponent<AnimationController>().ToStart( 1f );
-			mLvUpIndex = 7;
+			mLvUpIndex = (int)eLvUpID.LvUpEfectWait;
 			SingletonMonoBehaviour<SoundManager>.Instance.PlaySe( SoundManager.eSEID.jingle_rankup );
 		}
-		else if ( mLvUpIndex == 7 )
+		else if ( mLvUpIndex == (int)eLvUpID.LvUpEfectWait )
 		{
 			if ( !mLvUpObj.GetComponent<AnimationController>().isPlay )
 			{
@@ -2009,18 +2008,18 @@ public class MainManager : MonoBehaviour
 				
 				SingletonMonoBehaviour<SoundManager>.Instance.PlaySe( SoundManager.eSEID.jingle_evolution );
 				Fader.instance.WhiteIn( 1.5f );
-				mLvUpIndex = 8;
+				mLvUpIndex = (int)eLvUpID.FadeInWork;
 				
 			}
 		}
-		else if ( mLvUpIndex == 8 )
+		else if ( mLvUpIndex == (int)eLvUpID.FadeInWork )
 		{
 			//レベルアップ演出終了
 			mLvUpObj.SetActive( false );
-			mLvUpIndex = 9;
+			mLvUpIndex = (int)eLvUpID.FadeInWait;
 			mPlayerBack.transform.Find( "image" ).gameObject.SetActive( true );
 		}
-		else if ( mLvUpIndex == 9 )
+		else if ( mLvUpIndex == (int)eLvUpID.FadeInWait )
 		{
 			
 			if ( !Fader.instance.IsFading )
@@ -2038,12 +2037,12 @@ public class MainManager : MonoBehaviour
 				}
 				mMessageBoard.SetActive( true );
 				mBoodMain.StartMessag( SingletonMonoBehaviour<GlobalParameter>.Instance.GetMessage( mBoodIndex ) );
-				mLvUpNextIndex = 14;
-				mLvUpIndex = 1;
+				mLvUpNextIndex = (int)eLvUpID.LvUpEnd;
+				mLvUpIndex = (int)eLvUpID.InputWait;
 				
 			}
 		}
-		else if ( mLvUpIndex == 13 )
+		else if ( mLvUpIndex == (int)eLvUpID.SNSWork )
 		{
 			int endI = mUISNS.UpDate( mSNSIDInputData, -1, mPointgetInput );
 			if ( endI == 1 )
@@ -2068,7 +2067,7 @@ public class MainManager : MonoBehaviour
 					else if ( IsLvUp() )
 					{
 						nLvUp = true;
-						mLvUpIndex = 0;
+						mLvUpIndex = (int)eLvUpID.Start;
 					}
 					else
 					{
@@ -2080,7 +2079,7 @@ public class MainManager : MonoBehaviour
 			mSNSIDInputData = -1;
 			
 		}
-		else if ( mLvUpIndex == 14 )
+		else if ( mLvUpIndex == (int)eLvUpID.LvUpEnd )
 		{
 			mLvUpInf.SetActive( false );
 			mMessageBoard.SetActive( false );
@@ -2100,7 +2099,7 @@ public class MainManager : MonoBehaviour
 					if ( IsLvUp() )
 					{
 						nLvUp = true;
-						mLvUpIndex = 0;
+						mLvUpIndex = (int)eLvUpID.Start;
 					}
 					else
 					{
@@ -2111,35 +2110,35 @@ public class MainManager : MonoBehaviour
 			}
 			else
 			{
-				mLvUpIndex = 10;
+				mLvUpIndex = (int)eLvUpID.PointGetOpen;
 				
 				mGetPointModal.SetActive( true );
 				MakeGetPointModal( SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[ SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishIDOld ].getpoint , false );
 				mGetPointModal.transform.Find( "window" ).GetComponent<Tween>().Scale( true );
 			}
 		}
-		else if ( mLvUpIndex == 10 )
+		else if ( mLvUpIndex == (int)eLvUpID.PointGetOpen )
 		{
 			if ( mGetPointModal.transform.Find( "window" ).GetComponent<Tween>().GetEndTween() )
 			{
-				mLvUpIndex = 11;
+				mLvUpIndex = (int)eLvUpID.PointGetInput;
 			}
 		}
-		else if ( mLvUpIndex == 11 ) 
+		else if ( mLvUpIndex == (int)eLvUpID.PointGetInput ) 
 		{
 			if ( mPointgetInput != -1 )
 			{
-				mLvUpIndex = 12;
+				mLvUpIndex = (int)eLvUpID.PointGetCloase;
 				mGetPointModal.transform.Find( "window" ).GetComponent<Tween>().Scale( false );
 			}
 		}
-		else if ( mLvUpIndex == 12 )
+		else if ( mLvUpIndex == (int)eLvUpID.PointGetCloase )
 		{
 			if ( mGetPointModal.transform.Find( "window" ).GetComponent<Tween>().GetEndTween() )
 			{
 				mGetPointModal.SetActive( false );
-				mLvUpIndex = 13;
-				mUISNS.Init( 2 , mCaptureScreenshot , mSNSModal , mGetPointModal , mAppErrorModal );
+				mLvUpIndex = (int)eLvUpID.SNSWork;
+				mUISNS.Init( UISNS.WINDOW_NO03 , mCaptureScreenshot , mSNSModal , mGetPointModal , mAppErrorModal );
 			}
 		}
 		//入っている値のリセット
@@ -2169,7 +2168,7 @@ public class MainManager : MonoBehaviour
 		{
 			SingletonMonoBehaviour<GlobalParameter>.Instance.Player.SetZukan( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID , 3 );
 			//ここに現在のせいちょうどを代入してすでに調べる。
-			int par = SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[ SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID ].evolutionnum;
+			int oldEvolutionnum = SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[ SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID ].evolutionnum;
 			SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishIDOld = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID;
 			mLvUpInf.SetActive( true );
 			if ( GetSalkanaColor() )
@@ -2184,7 +2183,7 @@ public class MainManager : MonoBehaviour
 			}
 			// The new gauge covers only the stretch between the old and new thresholds. Old 50 and
 			// new 120 give a maximum of 70.
-			SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mSliderMax = SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[ SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID ].evolutionnum - par;
+			SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mSliderMax = SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[ SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID ].evolutionnum - oldEvolutionnum;
 			mSlider.maxValue = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mSliderMax;
 			
 			SetSlidervalue();
@@ -2253,7 +2252,7 @@ public class MainManager : MonoBehaviour
 			for ( int i = 0; i < 3; i++ )
 			{
 				mHanabbiCount[i] = 0;
-				mHanabbiCountMax[i] = UnityEngine.Random.Range( 0, 60 );
+				mHanabbiCountMax[i] = UnityEngine.Random.Range( 0, MAXHANBI_RAND );
 			}
 			mfStartTime = Time.time;
 			mLvUpIndex = (int)eEndLvUpID.LvUpEfectWait;
@@ -2407,7 +2406,7 @@ public class MainManager : MonoBehaviour
 				mHnabiEfect[no].SetActive( false );
 				mHanabbiFlag[no] = false;
 				mHanabbiCount[no] = 0;
-				mHanabbiCountMax[no] = UnityEngine.Random.Range( 0, 60 );
+				mHanabbiCountMax[no] = UnityEngine.Random.Range( 0, MAXHANBI_RAND );
 			}
 		}
 		else if ( !mHanabbiFlag[no] )
@@ -2938,61 +2937,61 @@ public class MainManager : MonoBehaviour
 				// The step size grows with the total gain so that large rises still finish
 				// quickly. A gain of 250 moves 3 per frame. The last step can go past
 				// mParamUpData.
-				float wwww = 0.1f;
+				float step = 0.1f;
 				if ( mParamUpData < 10 )
 				{
-					wwww = 0.1f;
+					step = 0.1f;
 				}
 				else if ( mParamUpData < 20 )
 				{
-					wwww = 0.2f;
+					step = 0.2f;
 				}
 				else if ( mParamUpData < 50 )
 				{
-					wwww = 0.5f;
+					step = 0.5f;
 				}
 				else if ( mParamUpData < 80 )
 				{
-					wwww = 0.8f;
+					step = 0.8f;
 				}
 				else if ( mParamUpData < 100 )
 				{
-					wwww = 1f;
+					step = 1f;
 				}
 				else if ( mParamUpData < 200 )
 				{
-					wwww = 2f;
+					step = 2f;
 				}
 				else if ( mParamUpData < 300 )
 				{
-					wwww = 3f;
+					step = 3f;
 				}
 				else if ( mParamUpData < 400 )
 				{
-					wwww = 4f;
+					step = 4f;
 				}
 				else if ( mParamUpData < 500 )
 				{
-					wwww = 10f;
+					step = 10f;
 				}
 				else if ( mParamUpData < 600 )
 				{
-					wwww = 11f;
+					step = 11f;
 				}
 				else if ( mParamUpData < 700 )
 				{
-					wwww = 15f;
+					step = 15f;
 				}
 				else if ( mParamUpData < 800 )
 				{
-					wwww = 20f;
+					step = 20f;
 				}
 				else
 				{
-					wwww = 25f;
+					step = 25f;
 				}
-				mParamUpDataNow += wwww;
-				SetSakanaSize( wwww , true );
+				mParamUpDataNow += step;
+				SetSakanaSize( step , true );
 			}
 			if ( IsLvUp() )
 			{
@@ -3002,7 +3001,7 @@ public class MainManager : MonoBehaviour
 				//進化処理へ
 				nLvUp = true;
 				mLvUpIndex = 0;
-				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID >= 7 && SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mEvolutionType == 1 )
+				if ( SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID >= MAX_LV && SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mEvolutionType == 1 )
 				{
 					mManagerID = eMainManagerID.EndLvUp;
 				}
@@ -3772,19 +3771,19 @@ public class MainManager : MonoBehaviour
 			return;
 		}
 		int i = 0;
-		bool mBufFlag = true;
+		bool notQueued = true;
 		for ( i = 0; i < MAX_FOOD_BUF; i++ )
 		{
 			if ( mFoodBuf[i] == no )
 			{
-				mBufFlag = false;
+				notQueued = false;
 				break;
 			}
 		}
 		// mFoodIndexEnd only grows within one run. The last slot stays -1 for the look one past
 		// the current bite, so a tap that finds no other slot free is dropped, and that food can be
 		// slid over again after the run. Slots already queued are skipped.
-		if ( mBufFlag && mFoodIndexEnd < MAX_FOOD_BUF - 1 )
+		if ( notQueued && mFoodIndexEnd < MAX_FOOD_BUF - 1 )
 		{
 			mFoodBuf[ mFoodIndexEnd ] = no;
 			mFoodIndexEnd++;
@@ -4123,7 +4122,7 @@ public class MainManager : MonoBehaviour
 			return;
 		}
 		mManagerID = eMainManagerID.SNS;
-		mUISNS.Init( 0 , mCaptureScreenshot , mSNSModal , mGetPointModal , mAppErrorModal );
+		mUISNS.Init( UISNS.WINDOW_NO01 , mCaptureScreenshot , mSNSModal , mGetPointModal , mAppErrorModal );
 	}
 	public void OnClick_communication()
 	{
@@ -4133,7 +4132,7 @@ public class MainManager : MonoBehaviour
 		}
 		SingletonMonoBehaviour<SoundManager>.Instance.PlaySe( SoundManager.eSEID.se_ok );
 		mManagerID = eMainManagerID.SNS;
-		mUISNS.Init( 1 , mCaptureScreenshot , mSNSModal , mGetPointModal , mAppErrorModal );
+		mUISNS.Init( UISNS.WINDOW_NO02 , mCaptureScreenshot , mSNSModal , mGetPointModal , mAppErrorModal );
 	}
 	public void OnClick_reset()
 	{
