@@ -98,15 +98,15 @@ public class FeverTime : SingletonMonoBehaviour<FeverTime>
 	public bool spendFever( int spendFeverValue  )
 	{
 		// If the count is short, this returns false and leaves the count unchanged.
-		bool bl = false;
+		bool spent = false;
 		if( nowFeverValue < spendFeverValue )
 		{
-			return bl;	
+			return spent;	
 		}
 		
 		nowFeverValue -= spendFeverValue;
-		bl = true;
-		return bl;
+		spent = true;
+		return spent;
 	}
 
 	/*フィーバーの計算*/
@@ -118,12 +118,12 @@ public class FeverTime : SingletonMonoBehaviour<FeverTime>
 		//最終起動日時
 		string bebetubi = PlayerPrefs.GetString("Feverlasttime",DateTime.Now.ToString());
 		DateTime betubi = DateTime.Parse(bebetubi);
-		TimeSpan sa = DateTime.Now - betubi;
+		TimeSpan timeDifference = DateTime.Now - betubi;
 		
 		//秒換算
-		int T_sec_m = (int)sa.TotalSeconds;
+		int elapsedSeconds = (int)timeDifference.TotalSeconds;
 		//回復数
-		int count_re = T_sec_m / recoveryTimePerFever;
+		int count_re = elapsedSeconds / recoveryTimePerFever;
 
 		//回復数と今のを足した後の数が、最大値を超えてたら
 		if( (count_re + nowFeverValue ) >= maxFeverValue )
@@ -134,30 +134,30 @@ public class FeverTime : SingletonMonoBehaviour<FeverTime>
 		
 		// Example with a 3600 period: rest 1000 and elapsed 5000 gives +1, leaving 4000, then +1,
 		// leaving 400, then rest becomes 3200.
-		if( restFeverTime  - T_sec_m <= 0)
+		if( restFeverTime  - elapsedSeconds <= 0)
 		{	
 			nowFeverValue += spendFeverValue;
 			
 			//経過時間 - 残り時間
-			T_sec_m -= restFeverTime;
+			elapsedSeconds -= restFeverTime;
 			
 			for(;;)
 			{
-				if( T_sec_m <= 0 )
+				if( elapsedSeconds <= 0 )
 				{
 					// Away exactly the remaining time: the point has just come, and a whole period is left.
 					restFeverTime = recoveryTimePerFever;
 					break;
 				}
 			
-				T_sec_m -= recoveryTimePerFever;
-				if( T_sec_m > 0)
+				elapsedSeconds -= recoveryTimePerFever;
+				if( elapsedSeconds > 0)
 				{
 					nowFeverValue += spendFeverValue;
 				}
 				else
 				{
-					restFeverTime = T_sec_m * -1;
+					restFeverTime = elapsedSeconds * -1;
 					break;
 				}
 				
@@ -170,7 +170,7 @@ public class FeverTime : SingletonMonoBehaviour<FeverTime>
 		else
 		{	
 			// Example: rest 3000 and elapsed 1000 gives a loss of 1000, so rest becomes 2000.
-			int loss = T_sec_m % recoveryTimePerFever;
+			int loss = elapsedSeconds % recoveryTimePerFever;
 			//残り時間が、消費時間より多いかどうか
 			if( restFeverTime >= loss )
 			{

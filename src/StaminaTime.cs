@@ -55,9 +55,9 @@ public class StaminaTime : SingletonMonoBehaviour<StaminaTime> {
 	void updateData(){
 
 		// Written every frame so a restart can work out how long the app was closed.
-		System.DateTime StudyStart1 = System.DateTime.Now;
+		System.DateTime now = System.DateTime.Now;
 		
-		PlayerPrefs.SetString("lasttimeTo",StudyStart1.ToString());
+		PlayerPrefs.SetString("lasttimeTo",now.ToString());
 		PlayerPrefs.SetInt("StaminaV", nowStaminaValue);
 		PlayerPrefs.SetInt("restS", restStaminaTime);
 	}
@@ -84,35 +84,34 @@ public class StaminaTime : SingletonMonoBehaviour<StaminaTime> {
 		// With no saved data, the player starts at full stamina with a full interval pending.
 		nowStaminaValue = PlayerPrefs.GetInt("StaminaV", maxStaminaValue);
 		restStaminaTime = PlayerPrefs.GetInt("restS", recoveryTimePerStamina);
-		string dt = PlayerPrefs.GetString("lasttimeTo", System.DateTime.Now.ToString());
-		System.DateTime d = System.DateTime.Parse(dt);
-		System.DateTime t = System.DateTime.Now;
-		System.TimeSpan s = t - d;
+		string storedTime = PlayerPrefs.GetString("lasttimeTo", System.DateTime.Now.ToString());
+		System.DateTime lastTime = System.DateTime.Parse(storedTime);
+		System.TimeSpan timeDifference = System.DateTime.Now - lastTime;
 		
 		// Offline recovery: with a 300 s interval, 20 s left and 700 s away, one point comes at 20
 		// s, another at 320 s, and 620 s leaves 600 s outstanding, so one more point comes at 620
 		// s and restStaminaTime ends at 220.
-		int ms = (int)s.TotalSeconds;
-		int countprop = ms / recoveryTimePerStamina;
+		int elapsedSeconds = (int)timeDifference.TotalSeconds;
+		int countprop = elapsedSeconds / recoveryTimePerStamina;
 		if(countprop + nowStaminaValue >= maxStaminaValue){
 			nowStaminaValue = maxStaminaValue;
 		} else {
-			if(restStaminaTime - ms <= 0){
+			if(restStaminaTime - elapsedSeconds <= 0){
 				// Each recovered point adds spendStaminaValue, which matches a one-point recovery
 				// only while that is 1.
 				nowStaminaValue += spendStaminaValue;
-				ms -= restStaminaTime;
+				elapsedSeconds -= restStaminaTime;
 				while(true) {
-					if(ms <= 0){
+					if(elapsedSeconds <= 0){
 						// Away exactly the remaining time: the point has just come, and a whole interval is left.
 						restStaminaTime = recoveryTimePerStamina;
 						break;
 					}
-					ms -= recoveryTimePerStamina;
-					if(ms > 0){
+					elapsedSeconds -= recoveryTimePerStamina;
+					if(elapsedSeconds > 0){
 						nowStaminaValue += spendStaminaValue;
 					} else {
-						restStaminaTime = ms * -1;
+						restStaminaTime = elapsedSeconds * -1;
 						break;
 					}
 					if(nowStaminaValue >= maxStaminaValue){
@@ -123,7 +122,7 @@ public class StaminaTime : SingletonMonoBehaviour<StaminaTime> {
 			} else {
 				// Short absence: 120 s away with a 300 s interval and 200 s left gives 200 - 120 =
 				// 80 s left.
-				int sub = ms % recoveryTimePerStamina;
+				int sub = elapsedSeconds % recoveryTimePerStamina;
 				if(restStaminaTime >= sub){
 					restStaminaTime = restStaminaTime - sub;
 				} else {
