@@ -143,8 +143,7 @@ public class JsonDic
 		if ( this.jsonObj == null ) { return string.Empty;  }
 		object val = this.jsonObj[key];
 		if ( val == null ) { return string.Empty;  }
-		string result = val.ToString();
-		return result;
+		return val.ToString();
 	}
 	#endregion
 }
@@ -204,8 +203,7 @@ public class MiniJsonRap
 		if ( jsonObj == null ) { return string.Empty;  }
 		object val = jsonObj[key];
 		if ( val == null ) { return string.Empty;  }
-		string result = val.ToString();
-		return result;
+		return val.ToString();
 	}
 }
 #endregion

@@ -106,8 +106,7 @@ public abstract class JsonParamBase {
 		// Passed as object[] through array covariance; setObjects stores new instances of t into
 		// it.
 		object[] arr = dat;
-		bool isSuccess = setObjects(ref arr, t, table, num_results, members);
-		return isSuccess;
+		return setObjects(ref arr, t, table, num_results, members);
 	}
 	
 	/// <summary>
@@ -135,7 +134,7 @@ public abstract class JsonParamBase {
 		
 		Type item = type.GetElementType();		// 配列の要素取得
 		System.Array sub = System.Array.CreateInstance(item, limit - 1);
-		if ( item == typeof(System.Int32) || item == typeof(System.Int32) ) {
+		if ( item == typeof(System.Int32) ) {
 			for ( int i=1; i<limit; ++i ) {
 				string str_num = num_array + i.ToString();
 				sub.SetValue( elm.getInt(str_num), i - 1);
@@ -201,29 +200,24 @@ public abstract class JsonParamBase {
 					}
 					
 					bool isSucceed = false;
-					object xx=null;
+					object value=null;
 					
 					if ( member.FieldType == typeof(int) ) {
 						isSucceed = true;
-						xx = n.getInt(member.Name);
-					}
-					
-					if ( member.FieldType == typeof(int) ) {
-						isSucceed = true;
-						xx = n.getInt(member.Name);
+						value = n.getInt(member.Name);
 					}
 					else if ( member.FieldType == typeof(string) ) {
 						isSucceed = true;
-						xx = n.getString(member.Name);
+						value = n.getString(member.Name);
 						
 					}
 					else if ( member.FieldType == typeof(bool) ) {
 						isSucceed = true;
-						xx = n.getBool(member.Name);
+						value = n.getBool(member.Name);
 					}
 					else if ( member.FieldType == typeof(float) ) {
 						isSucceed = true;
-						xx = n.getFloat(member.Name);
+						value = n.getFloat(member.Name);
 					}
 					else {
 						// 標準パース処理ではない場合
@@ -233,7 +227,7 @@ public abstract class JsonParamBase {
 						// what this call just filled.
 						isSucceed = parce_basic(ref buf, memtype, table);
 						// A field that holds one row, not an array, takes the table's first row.
-						xx = member.FieldType.IsArray ? (object)buf : buf?.FirstOrDefault();
+						value = member.FieldType.IsArray ? (object)buf : buf?.FirstOrDefault();
 
 					}
 					
@@ -249,7 +243,7 @@ public abstract class JsonParamBase {
 							member.SetValue(dat[i], dat_array);
 						}
 						else {
-							member.SetValue(dat[i], xx);
+							member.SetValue(dat[i], value);
 
 						}
 						
