@@ -290,9 +290,9 @@ public class PictureBookManager : MonoBehaviour
 	/// </summary>
 	public void SetHanabi(int no)
 	{
-		int tmpRandn = Random.Range(0,400)-200;
-		int tmpRandx = Random.Range(0,500)-250;
-		Vector3 tmpPos = new Vector3(tmpRandn,tmpRandx,0);
+		int tmpRandX = Random.Range(0,400)-200;
+		int tmpRandY = Random.Range(0,500)-250;
+		Vector3 tmpPos = new Vector3(tmpRandX,tmpRandY,0);
 		
 		
 		// Marks the slot busy so HanabiWork waits for the animation instead of counting frames.
@@ -930,10 +930,9 @@ public class PictureBookManager : MonoBehaviour
 			string mes = SingletonMonoBehaviour<GlobalParameter>.Instance.GetMessage(30005);
 			mes = mes.Replace("<fish>", SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[mSelectItemNo].name);
 			mes = mes.Replace("<flavor>", SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[mSelectItemNo].Detail);
-			string lineMes = mes;
 			
 			Debug.Log(mes);
-			SWorker.SocialWorker.PostLine(lineMes, string.Empty, OnResult);
+			SWorker.SocialWorker.PostLine(mes, string.Empty, OnResult);
 		}
 		
 		if (no == 1)

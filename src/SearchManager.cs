@@ -223,18 +223,18 @@ public class SearchManager : MonoBehaviour
 		int sakanaSize = SingletonMonoBehaviour<GlobalParameter>.Instance.Player.GetSakanaSize();
 		mBGImageObjct.sprite = Resources.Load<Sprite>("GUI/Textures/BG/BG_" + SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishRunkID);
 		mTitleIconObjct.sprite = Resources.Load<Sprite>("GUI/Textures/shop/button_marinearea_icon_" + (SingletonMonoBehaviour<GlobalParameter>.Instance.SelectMarineArea + 1));
-		GameObject obj;
+		GameObject charObj;
 
 		if (SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mEvolutionType == 0) {
-			obj = GameObject.Instantiate (Resources.Load<GameObject>("char/" + SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID].FaileNameA + "/character")) as GameObject;
+			charObj = GameObject.Instantiate (Resources.Load<GameObject>("char/" + SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID].FaileNameA + "/character"));
 		}else {
-			obj = GameObject.Instantiate (Resources.Load<GameObject>("char/" + SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID].FaileNameB + "/character")) as GameObject;
+			charObj = GameObject.Instantiate (Resources.Load<GameObject>("char/" + SingletonMonoBehaviour<GlobalResource>.Instance.SakanaParam[SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID].FaileNameB + "/character"));
 		}
 		// z = -1 keeps the character in front of the background; SetParent with false keeps these
 		// local values under mChar.
-		obj.transform.localPosition = new Vector3( obj.transform.localPosition.x, obj.transform.localPosition.y, -1);
-		obj.transform.transform.localScale = new Vector3(sakanaSize, sakanaSize, sakanaSize);
-		obj.transform.SetParent (mChar.transform, false);
+		charObj.transform.localPosition = new Vector3( charObj.transform.localPosition.x, charObj.transform.localPosition.y, -1);
+		charObj.transform.transform.localScale = new Vector3(sakanaSize, sakanaSize, sakanaSize);
+		charObj.transform.SetParent (mChar.transform, false);
 	}
 
 	/// <summary>
@@ -372,10 +372,10 @@ public class SearchManager : MonoBehaviour
 				}
 			}
 		}else if (mSearchManagerID == eSearchManagerID.Tutorial) {
-			int flag = mUITutorial.UpDate (mUITutorialInputData);
+			int tutorialResult = mUITutorial.UpDate (mUITutorialInputData);
 			// Tutorial input is consumed every frame so one tap is handled only once.
 			mUITutorialInputData = -1;
-			if (flag == 0) {
+			if (tutorialResult == 0) {
 				mFailureModal.SetActive (true);
 				MakeFailureModal ();
 				mFailureModal.transform.Find ("window").GetComponent<Tween> ().Scale (true);

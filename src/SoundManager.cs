@@ -103,7 +103,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 		// Clips are loaded on first use and cached per ID; a missing resource path makes
 		// Instantiate fail here.
 		if( mBgm[(int)bgm] == null ){
-			mBgm[(int)bgm] = Instantiate( Resources.Load<AudioClip>(_bgm[(int)bgm] ) )as AudioClip;
+			mBgm[(int)bgm] = Instantiate( Resources.Load<AudioClip>(_bgm[(int)bgm] ) );
 		}
 		mAudioBgm.loop = true;
 		mAudioBgm.clip = mBgm[(int)bgm];
@@ -126,7 +126,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 		if( !mPlaySoundFlag )
 			return;
 		if( mSe[(int)se] == null ){
-			mSe[(int)se] = Instantiate( Resources.Load<AudioClip>(_se[(int)se] ) )as AudioClip;
+			mSe[(int)se] = Instantiate( Resources.Load<AudioClip>(_se[(int)se] ) );
 		}
 		if( !mAudioSe.isPlaying )
 			mAudioSe.loop = false;
@@ -138,7 +138,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 		if( !mPlaySoundFlag )
 			return;
 		if( mSe[(int)se] == null ){
-			mSe[(int)se] = Instantiate( Resources.Load<AudioClip>(_se[(int)se] ) )as AudioClip;
+			mSe[(int)se] = Instantiate( Resources.Load<AudioClip>(_se[(int)se] ) );
 		}
 		mAudioSe.loop = true;
 		mAudioSe.clip = mSe[(int)se];
@@ -160,7 +160,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 		if( mNowPlay == eBGMID.None )
 			return;
 		if( mBgm[(int)mNowPlay] == null ){
-			mBgm[(int)mNowPlay] = Instantiate( Resources.Load<AudioClip>(_bgm[(int)mNowPlay] ) )as AudioClip;
+			mBgm[(int)mNowPlay] = Instantiate( Resources.Load<AudioClip>(_bgm[(int)mNowPlay] ) );
 		}
 		mAudioBgm.clip = mBgm[(int)mNowPlay];
 		mAudioBgm.Play();

@@ -125,10 +125,10 @@ public class UISNS {
 		{
 			// The texture is built after the white fade ends, so the preview is set just before
 			// the modal scales in.
-			Texture2D t = mCaptureScreenshot.MakTextuer();
+			Texture2D texture = mCaptureScreenshot.MakTextuer();
 			
 			Image image = mSNSModal.transform.Find("window/SSImage").GetComponent<Image>();
-			image.sprite = Sprite.Create (t, new Rect(0,0,t.width,t.height), Vector2.zero);
+			image.sprite = Sprite.Create (texture, new Rect(0,0,texture.width,texture.height), Vector2.zero);
 			
 			mSNSModal.SetActive(true);
 			mSNSModal.transform.Find("window").gameObject.SetActive(true);
@@ -449,9 +449,7 @@ public class UISNS {
 				
 				toUploadMess = mes;
 
-				string imagePath = mPath;
-
-				SocialWorker.PostTwitter(toUploadMess,imagePath,OnResult);
+				SocialWorker.PostTwitter(toUploadMess,mPath,OnResult);
 			}
 			else if(input == 2 || (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape)))
 			{
@@ -536,8 +534,8 @@ public class UISNS {
 		path = string.Format("GUI/Textures/picturebook/icon/character_{0:D2}a", SingletonMonoBehaviour<GlobalParameter>.Instance.Player.mFishID + 1);
 		
 		Sprite sprite = Resources.Load<Sprite>(path);
-		Texture2D t = sprite.texture;
-		byte[] pngData = t.EncodeToPNG();
+		Texture2D texture = sprite.texture;
+		byte[] pngData = texture.EncodeToPNG();
 		File.WriteAllBytes(mPath, pngData);
 	}
 

@@ -43,8 +43,7 @@ public class WWWManager : SingletonMonoBehaviour<WWWManager> {
 		//	WWW通信
 		Dictionary<string, string> headers = new Dictionary< string, string >();
 		headers.Add("Content-Type","application/xml");
-		string curl = url;
-		WWW www = new WWW (curl, null, headers);
+		WWW www = new WWW (url, null, headers);
 
 		// realtimeSinceStartup keeps counting while timeScale is 0, so the timeout still works
 		// when the game is paused.
@@ -60,8 +59,7 @@ public class WWWManager : SingletonMonoBehaviour<WWWManager> {
 			if (www.error == null ) {
 				Debug.Log("www.text \n"+www.text + "\n");
 				Resource.Authentication[] app = null;
-				string apptext =  www.text;
-				JsonParamBase.parce_basic (out app, apptext,"game_Authentication");
+				JsonParamBase.parce_basic (out app, www.text,"game_Authentication");
 				// Only the first entry of the parsed array is used.
 				if (app != null){
 					Debug.Log (app[0].version + string.Empty);
