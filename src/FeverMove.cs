@@ -20,14 +20,14 @@ public class FeverMove : MonoBehaviour
 	/// only once a leg back to inPosition ends, then deactivates.
 	/// </summary>
 	IEnumerator Move(){
-		bool flag = false;
+		bool returning = false;
 		while (true) {
 			// 移動開始時刻、開始座標
 			var startTime = Time.time;
 			var startPos  = transform.localPosition;    // 現在の座標
 
 			Vector3 moveDistance;
-			if (flag) {
+			if (returning) {
 				// 移動量 = 目標座標(B) - 開始座標(A)
 				moveDistance = inPosition - startPos;
 			} else {
@@ -43,8 +43,8 @@ public class FeverMove : MonoBehaviour
 			transform.localPosition = startPos + moveDistance;
 			yield return 0;
 
-			flag = !flag;
-			if (isEnd && !flag) {
+			returning = !returning;
+			if (isEnd && !returning) {
 				break;
 			}
 		}

@@ -378,7 +378,7 @@ public class PlayerMove : MonoBehaviour
             
             float lvupTime = mScaleDuration;
             float startTime = Time.time;
-            Vector3 startPos = transform.localScale;
+            Vector3 startScale = transform.localScale;
             if (mScaleAnimeCont == 0)
             {
                 scale = new Vector3(mDefultScale.x * 1.2f, mDefultScale.y * 1.2f, 1);
@@ -387,14 +387,14 @@ public class PlayerMove : MonoBehaviour
             {
                 scale = mDefultScale;
             }
-            Vector3 moveDistance = scale - startPos;
+            Vector3 moveDistance = scale - startScale;
 
             while (Time.time - startTime < lvupTime)
             {
-                transform.localScale = startPos + moveDistance * animScale.Evaluate((Time.time - startTime) / lvupTime);
+                transform.localScale = startScale + moveDistance * animScale.Evaluate((Time.time - startTime) / lvupTime);
                 yield return 0;
             }
-            transform.localScale = startPos + moveDistance;
+            transform.localScale = startScale + moveDistance;
 
             yield return 0;
             mScaleAnimeCont++;

@@ -12,13 +12,13 @@ public class SakanaMove : MonoBehaviour {
 	private Vector3 inPosition;
 	
 	private bool mTimeOver;
-	private bool mMoveEnd;
+	private bool mMoving;
 
 	public void StartMove(float x,float y)
 	{
-		// mMoveEnd is true while moving and false once finished; it starts as false, so check it
+		// mMoving is true while moving and false once finished; it starts as false, so check it
 		// only after StartMove.
-		mMoveEnd = true;
+		mMoving = true;
 		mTimeOver = false;
 		inPosition = new Vector3(x,y,0);
 		StartCoroutine(Move());
@@ -44,7 +44,7 @@ public class SakanaMove : MonoBehaviour {
 		
 		// Snaps exactly to the target, since the last frame's curve value may stop short of 1.
 		transform.localPosition = startPos + moveDistance;
-		mMoveEnd = false;
+		mMoving = false;
 	}
 
 	public bool isTimeOver()
@@ -54,7 +54,7 @@ public class SakanaMove : MonoBehaviour {
 	
 	public bool GetMoveEnd()
 	{
-		return mMoveEnd;
+		return mMoving;
 	}
 
 	public Vector3 GetPos()

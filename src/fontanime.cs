@@ -15,27 +15,27 @@ public class fontanime : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 Pos = mTransform.localScale;
+		Vector3 scale = mTransform.localScale;
 
 		// Scale changes by 0.01 per frame, and direction flips once x passes 1.2 or drops below
 		// 0.8. Z is kept as it was.
 		if (mUpDown) {
-			Pos.x += 0.01f;
-			Pos.y += 0.01f;
+			scale.x += 0.01f;
+			scale.y += 0.01f;
 
-			if (Pos.x > 1.2f) {
+			if (scale.x > 1.2f) {
 				mUpDown = false;
 			}
 
 		} else {
-			Pos.x -= 0.01f;
-			Pos.y -= 0.01f;
+			scale.x -= 0.01f;
+			scale.y -= 0.01f;
 
-			if (Pos.x < 0.8f) {
+			if (scale.x < 0.8f) {
 				mUpDown = true;
 			}
 		}
 
-		mTransform.localScale = new Vector3( Pos.x , Pos.y , Pos.z );
+		mTransform.localScale = new Vector3( scale.x , scale.y , scale.z );
 	}
 }
