@@ -274,16 +274,16 @@ public class Configuration : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// obj must have children named "On" and "Off"; Find returns null otherwise and SetActive then
+	/// buttonObj must have children named "On" and "Off"; Find returns null otherwise and SetActive then
 	/// throws.
 	/// </summary>
-	public void SetButtonObject(bool bl,GameObject obj){
-		if (bl) {
-			obj.transform.Find ("On").gameObject.SetActive (true);
-			obj.transform.Find ("Off").gameObject.SetActive (false);
+	public void SetButtonObject(bool isOn,GameObject buttonObj){
+		if (isOn) {
+			buttonObj.transform.Find ("On").gameObject.SetActive (true);
+			buttonObj.transform.Find ("Off").gameObject.SetActive (false);
 		} else {
-			obj.transform.Find ("On").gameObject.SetActive (false);
-			obj.transform.Find ("Off").gameObject.SetActive (true);
+			buttonObj.transform.Find ("On").gameObject.SetActive (false);
+			buttonObj.transform.Find ("Off").gameObject.SetActive (true);
 		}
 	}
 

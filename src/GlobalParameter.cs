@@ -362,13 +362,13 @@ public class GlobalParameter : SingletonMonoBehaviour<GlobalParameter>
 	
 	とりま返してくれるよ
 	*/
-	public string	GetTalkData( int ID, bool bl  )
+	public string	GetTalkData( int ID, bool fromOthers  )
 	{
-		// The upper bound is exclusive, so this picks any of the 20 slots from 0 to 19. bl false
+		// The upper bound is exclusive, so this picks any of the 20 slots from 0 to 19. fromOthers false
 		// reads own phrases and true reads other players'.
 		int ram = UnityEngine.Random.Range( 0, 20 );
 		Debug.Log( "ID " + ID + " rand " + ram  + " mSaveData.mydaga[ ID ] " + mSaveData.mydaga.Length);
-		if(!bl){
+		if(!fromOthers){
 			return mSaveData.mydaga[ ID ].mes[ ram ] ;
 		}
 		else

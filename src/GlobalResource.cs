@@ -182,8 +182,8 @@ public class GlobalResource : SingletonMonoBehaviour<GlobalResource>
 		if(mResourceData.ChatbotAnswer==null || ID<=-1 || ID>= mResourceData.ChatbotAnswer.Length )return "false";
 		// Range(0, 99) yields 0..98, so answer1 is chosen for 51 of the 99 values and answer2 for
 		// the other 48.
-		int num = UnityEngine.Random.Range(0, 99);
-		if(num<=50)return mResourceData.ChatbotAnswer[ID].answer1;
+		int rand = UnityEngine.Random.Range(0, 99);
+		if(rand<=50)return mResourceData.ChatbotAnswer[ID].answer1;
 		return mResourceData.ChatbotAnswer[ID].answer2;
 	}
 	

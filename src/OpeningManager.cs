@@ -279,9 +279,9 @@ public class OpeningManager : MonoBehaviour
 		SingletonMonoBehaviour<SoundManager>.Instance.PlaySe(SoundManager.eSEID.se_ok);
 	}
 
-	public void UpDownButoon(float num)
+	public void UpDownButoon(float speed)
 	{
-		moveSpeed = num;
+		moveSpeed = speed;
 	}
 
 	public void LoadCharSub()

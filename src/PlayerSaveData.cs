@@ -137,17 +137,17 @@ public class PlayerSaveData
 			_mFishZukanData=new int[22];
 			_mTutorialFlags=new int[10];
 			
-			for(int num = 0;num < 9;num++)
+			for(int i = 0;i < 9;i++)
 			{
-				_mFishMarineAreaSuccessData[num]=0;	
+				_mFishMarineAreaSuccessData[i]=0;	
 			}
-			for(int num = 0;num < 22;num++)
+			for(int i = 0;i < 22;i++)
 			{
-				_mFishZukanData[num]=0;	
+				_mFishZukanData[i]=0;	
 			}
-			for(int num = 0;num < 10;num++)
+			for(int i = 0;i < 10;i++)
 			{
-				_mTutorialFlags[num]=0;	
+				_mTutorialFlags[i]=0;	
 			}
 		}
 
@@ -163,10 +163,10 @@ public class PlayerSaveData
 		{
 			
 			_mFoodBufFlags=new int[30];
-			for(int num = 0;num < 30;num++)
+			for(int i = 0;i < 30;i++)
 			{
 				// Food slots start at -1, which is distinct from zero.
-				_mFoodBufFlags[num]=-1;	
+				_mFoodBufFlags[i]=-1;	
 			}
 
 			
@@ -465,11 +465,11 @@ public class PlayerSaveData
 			}
 			else
 			{
-				for(int num=0;num < cols.Length;num++)
+				for(int i=0;i < cols.Length;i++)
 				{
-					if(cols[num] != string.Empty)
+					if(cols[i] != string.Empty)
 					{
-						int Value = int.Parse(cols[num]);
+						int Value = int.Parse(cols[i]);
 						if(Value == id)
 						{
 							return false;
@@ -503,11 +503,11 @@ public class PlayerSaveData
 			}
 			else
 			{
-				for(int num=0;num < cols.Length;num++)
+				for(int i=0;i < cols.Length;i++)
 				{
-					if(cols[num] != string.Empty)
+					if(cols[i] != string.Empty)
 					{
-						int Value = int.Parse(cols[num]);
+						int Value = int.Parse(cols[i]);
 						if(Value == id)
 						{
 							return false;

@@ -491,22 +491,21 @@ bool mPointerDown;
 			mConfirmationModal.transform.Find("window/growth/UP/text").GetComponent<Text>().text = SingletonMonoBehaviour<GlobalResource>.Instance.FoodParam[no-10+7].Purchase + SingletonMonoBehaviour<GlobalParameter>.Instance.GetMessage(4);
 			mConfirmationModal.transform.Find("window/growth/ItemName").GetComponent<Text>().text = SingletonMonoBehaviour<GlobalResource>.Instance.FoodParam[no-10+7].name;
 		}
-		Button mConfirmationModalButton = mConfirmationModal.transform.Find("window/YesButton").GetComponent<Button>();
-		mConfirmationModalButton.interactable = true;
+		mConfirmationModal.transform.Find("window/YesButton").GetComponent<Button>().interactable = true;
 		mConfirmationModal.transform.Find("window/Detail/text").GetComponent<Text>().text = SingletonMonoBehaviour<GlobalParameter>.Instance.GetMessage(8);
 	}
 	
 	public string GetMakeFoodChoiceNmae()
 	{
-		 int num = mInputItem;	
+		 int no = mInputItem;	
 
-		if(num < 10)
+		if(no < 10)
 		{
-			return SingletonMonoBehaviour<GlobalResource>.Instance.FoodParam[num].name;
+			return SingletonMonoBehaviour<GlobalResource>.Instance.FoodParam[no].name;
 		}
 		else
 		{
-			return SingletonMonoBehaviour<GlobalResource>.Instance.FoodParam[num-10+7].name;
+			return SingletonMonoBehaviour<GlobalResource>.Instance.FoodParam[no-10+7].name;
 		}
 	}
 	

@@ -41,8 +41,8 @@ public class asfuriManager : SingletonMonoBehaviour< asfuriManager >{
 	public void MovieRewardCallback(ArrayList vars){
 		// The first argument is the status code, cast to ADF_MovieStatus. Statuses not listed
 		// below are ignored.
-		int d = (int)vars [0];
-		AdfurikunMovieRewardUtility.ADF_MovieStatus msg = (AdfurikunMovieRewardUtility.ADF_MovieStatus)d;
+		int statusCode = (int)vars [0];
+		AdfurikunMovieRewardUtility.ADF_MovieStatus msg = (AdfurikunMovieRewardUtility.ADF_MovieStatus)statusCode;
 
 		switch (msg) {
 		case AdfurikunMovieRewardUtility.ADF_MovieStatus.PREPARE_SUCCESS:		// 準備がおわった.
